@@ -1,0 +1,17 @@
+namespace ralvenia.backend
+{
+
+
+    public partial class AdminError
+    {
+
+        /// <summary>
+        /// lblNotice control.
+        /// </summary>
+        /// <remarks>
+        /// Auto-generated field.
+        /// To modify move field declaration from designer file to code-behind file.
+        /// </remarks>
+        protected global::System.Web.UI.WebControls.Label lblNotice;
+    }
+}

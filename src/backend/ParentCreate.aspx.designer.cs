@@ -1,0 +1,31 @@
+namespace ralvenia.backend
+{
+    public partial class ParentCreate
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.TextBox txtMemberName;
+
+        protected global::System.Web.UI.WebControls.FileUpload fulParentAvatar;
+
+        protected global::System.Web.UI.WebControls.TextBox txtFullname;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlSex;
+
+        protected global::System.Web.UI.WebControls.TextBox txtBirthday;
+
+        protected global::System.Web.UI.WebControls.TextBox txtCareer;
+
+        protected global::System.Web.UI.WebControls.TextBox txtAddress;
+
+        protected global::System.Web.UI.WebControls.TextBox txtPhone;
+
+        protected global::System.Web.UI.WebControls.TextBox txtEmail;
+
+        protected global::System.Web.UI.WebControls.Button btnParentCreate;
+
+        protected global::System.Web.UI.WebControls.Button btnCancle;
+
+        protected global::System.Web.UI.WebControls.Label lblParentNotice;
+    }
+}

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Data;
+using System.Text.RegularExpressions;
+using ralvenia.AppCode;
+
+namespace ralvenia.module
+{
+    public partial class TeachingDetails : System.Web.UI.Page
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected System.Web.UI.WebControls.TextBox txtComment;
+        protected System.Web.UI.WebControls.Button btnPostComment;
+
+        private Article _article = new Article();
+        protected System.Data.DataTable _dt;
+        protected Product _product = new Product();
+        protected System.Data.DataTable _dtLink;
+        protected General _general = new General();
+        protected System.Data.DataTable _dtComment;
+        protected Comment _comment = new Comment();
+        protected Rating _rating = new Rating();
+        protected double rate = 0;
+        protected string _articleID;
+        protected double _start = 0;
+        protected static int _pageflag;
+        protected int _totalPages;
+        protected int _totalCommentNumber;
+        protected int _totalBars;
+        protected int _beginPage;
+        protected int _endPage;
+        protected int _currentbar = 1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+            if (Request.QueryString["ArticleID"] != null)
+            {
+                string id = Request.QueryString["ArticleID"].ToString();
+                Match m = Regex.Match(id, @"([0-9])$", RegexOptions.IgnoreCase);
+                if (id.Length <= 4 && m.Success)
+                {
+                   _articleID = id;
+                }
+                else
+                {
+                    Response.Redirect("Home.aspx");
+                }
+            }
+
+            try
+            {
+                #region  sua comment
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] == "1")
+                {
+                    string x = Request.Form["hidCommentID"].ToString();
+                    string y = Request.Form["txtNewComment"].ToString();
+                    _comment.ContentCommentUpdate(x, y);
+                }
+                #endregion
+
+                #region xoa comment
+                if (Request.QueryString["b"] != null)
+                {
+                    if ((Session["role"].ToString() == "1" || Session["role"].ToString() == "2" || Session["role"].ToString() == "5" || Session["role"].ToString() == "7"))
+                    {
+                        string b_commentID = Request.QueryString["b"].ToString();
+                        Match n = Regex.Match(b_commentID, @"([0-9])$", RegexOptions.IgnoreCase);
+                        if (b_commentID.Length <= 4 && n.Success)
+                        {
+                            _comment.CommentDelete(b_commentID);
+                        }
+                    }
+                }
+                #endregion
+                _dt = _article.GetArticleByID(_articleID);
+                _dtLink = _article.GetSomeTopArticleByType("6", _dt.Rows[0]["ArticleTypeID"].ToString());
+                _totalCommentNumber = _comment.TotalCommentOfOneProduct(_articleID).GetValueOrDefault();
+                _totalPages = _general.Divide(_totalCommentNumber,10);
+                _totalBars = _general.Divide(_totalPages, 5);
+
+                if (Request.QueryString["page"] != null)
+                {
+                    
+                    string ag = Request.QueryString["page"].ToString();
+                    Match kt = Regex.Match(ag, @"([0-9])$", RegexOptions.IgnoreCase);
+                    if (ag.Length <= 4 && kt.Success)
+                    {
+                        _pageflag = Convert.ToInt16(ag);
+                        if (!(_pageflag > _totalPages))
+                        {
+                            _currentbar = (_general.Divide(_pageflag, 5));
+                            Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
+                        }
+                        else
+                        {
+                            _pageflag = 1;
+                            _currentbar = 1;
+                            Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
+                        }
+                    }
+
+                }
+                if (Request.QueryString["page"] == null && Request.QueryString["a"] == null)
+                {
+                    _currentbar = 1;
+                    _pageflag = 1;
+                    Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
+                }
+                if (Request.QueryString["a"] != null)
+                {
+                    if (Request.QueryString["a"] == "1")
+                    {
+                        _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
+                        if (_currentbar < _totalBars)
+                        {
+                            _currentbar = _currentbar +1;
+                            Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
+                        }
+                        _pageflag = (_currentbar - 1) * 5 + 1;
+                    }
+                    if (Request.QueryString["a"] == "-1")
+                    {
+                        _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
+                        if (_currentbar > 1)
+                        {
+                            _currentbar = _currentbar - 1;
+                            Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
+                        }
+                        _pageflag = (_currentbar - 1) * 5 + 1;
+                    }
+                }
+                _dtComment = _comment.GetCommentPaged(_pageflag, 10,_articleID);
+
+                _beginPage = (_currentbar - 1) * 5 + 1;
+                _endPage = _currentbar * 5;
+                if (_endPage > _totalPages)
+                {
+                    _endPage = _totalPages;
+                }
+                if (Request.QueryString["ArticleID"] != null && Request.QueryString["Comment"] == null)
+                {
+                    if (!IsPostBack) _product.IncreaseProductView(_articleID);
+                }
+
+                // Check rating star
+                if (Request.QueryString["rate"] == "1" | Request.QueryString["rate"] == "2" | Request.QueryString["rate"] == "3" | Request.QueryString["rate"] == "4" | Request.QueryString["rate"] == "5")
+                {
+                    if (!IsPostBack)
+                    {
+                        if (Session["username"].ToString() != "")
+                        {
+                            string a = Request.QueryString["rate"].ToString();
+                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), a);
+                        }
+                        else
+                        {
+                            string s = "<script language=JavaScript>alert('Đăng nhập để có thể đánh giá bài viết.');showhide('loginform');</script>";
+                            this.Page.ClientScript.RegisterStartupScript(typeof(System.Web.UI.Page), "alert",s );
+                        }
+                    }
+                }
+
+                _start = _rating.AverageMark(_articleID) * 16;
+                Session["Common_articleTypeID"] = "4";
+            }
+            catch (Exception ex)
+            {
+                System.Console.WriteLine(ex.Message);
+                Response.Redirect("../module/Home.aspx");
+            }
+           
+        }
+
+
+        #region Effect Control
+        protected void btnPostComment_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Boolean kt = _comment.CommentCreate(_articleID, Session["memberID"].ToString(), txtComment.Text.Trim());
+                _totalCommentNumber = _comment.TotalCommentOfOneProduct(_articleID).GetValueOrDefault();
+                _totalPages = _general.Divide(_totalCommentNumber, 10);
+            }
+            catch (Exception ex)
+            {
+                System.Console.WriteLine(ex.Message);
+                Response.Redirect("../module/Home.aspx");
+            }
+            Response.Redirect("TeachingDetails.aspx?ArticleID=" + _articleID + "&Comment=1&page=" + _totalPages);
+        }
+        #endregion
+    }
+}
