@@ -57,6 +57,7 @@ namespace ralvenia
             }
 
             System.Reflection.PropertyInfo p = typeof(System.Web.HttpRuntime).GetProperty("FileChangesMonitor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+            if (p == null) return; // Mono has no FileChangesMonitor
             object o = p.GetValue(null, null);
             System.Reflection.FieldInfo f = o.GetType().GetField("_dirMonSubdirs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.IgnoreCase | System.Reflection.BindingFlags.Instance);
             object monitor = f.GetValue(o);

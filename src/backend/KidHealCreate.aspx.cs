@@ -22,7 +22,7 @@ namespace ralvenia.backend
                     if (Request.QueryString["KidID"] != null)
                     {
                         _kidID = Request.QueryString["KidID"].ToString();
-                        _kidName = _kid.GetOneRecordKidInformationClass(_kidID, Session["classID"].ToString())["FullName"].ToString();
+                        _kidName = _kid.GetKidInformationOfClass(_kidID, Session["classID"].ToString())["FullName"].ToString();
 
                         if (_kidName == null)
                         {

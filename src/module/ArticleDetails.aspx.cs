@@ -12,7 +12,7 @@ namespace ralvenia.module
 {
     public partial class ArticleDetails : System.Web.UI.Page
     {
-        Article _article = new Article();
+        AppCode.Article _article = new AppCode.Article();
         protected Product _product = new Product();
         protected General _general = new General();
         protected Comment _comment = new Comment();

@@ -12,7 +12,7 @@ namespace ralvenia.module
     {
         #region Private and Protected members
 
-        private Article _article = new Article();
+        private AppCode.Article _article = new AppCode.Article();
         private ImageAlbum _imageAlbum = new ImageAlbum();
         private VideoClip _videoClip = new VideoClip();
         private Album _album = new Album();

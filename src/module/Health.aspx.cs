@@ -8,7 +8,7 @@ namespace ralvenia.module
 {
     public class Health : System.Web.UI.Page
     {
-        Article _article = new Article();
+        AppCode.Article _article = new AppCode.Article();
         ArticleType _articleType = new ArticleType();
         protected Product _product = new Product();
         protected General _general = new General();

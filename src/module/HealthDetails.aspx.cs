@@ -10,7 +10,7 @@ namespace ralvenia.module
     public class HealthDetails : System.Web.UI.Page
     {
         protected DataTable _dt;
-        private Article _article = new Article();
+        private AppCode.Article _article = new AppCode.Article();
         protected Product _product = new Product();
         protected General _general = new General();
         protected Comment _comment = new Comment();

@@ -17,7 +17,7 @@ namespace ralvenia.module
 {
     public partial class Home : System.Web.UI.Page
     {
-        private Article _article = new Article();
+        private AppCode.Article _article = new AppCode.Article();
         private ArticleType _articleType = new ArticleType();
         protected General _general = new General();
         protected Conversation _conversation = new Conversation();

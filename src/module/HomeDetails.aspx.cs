@@ -10,7 +10,7 @@ namespace ralvenia.module
 {
     public class HomeDetails : System.Web.UI.Page
     {
-        Article _article = new Article();
+        AppCode.Article _article = new AppCode.Article();
         protected Product _product = new Product();
         protected General _general = new General();
 

@@ -10,7 +10,7 @@ namespace ralvenia.module
 {
     public class ProcessLogin : System.Web.UI.Page
     {
-        Article _article = new Article();
+        AppCode.Article _article = new AppCode.Article();
         Member _member = new Member();
         Parent _parent = new Parent();
         General _general = new General();

@@ -15,7 +15,7 @@ namespace ralvenia.module
         protected System.Web.UI.WebControls.TextBox txtComment;
         protected System.Web.UI.WebControls.Button btnPostComment;
 
-        private Article _article = new Article();
+        private AppCode.Article _article = new AppCode.Article();
         protected System.Data.DataTable _dt;
         protected Product _product = new Product();
         protected System.Data.DataTable _dtLink;

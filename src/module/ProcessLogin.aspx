@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ProcessLogin.aspx.cs" Inherits="ralvenia.module.ProcessLogin" %>
