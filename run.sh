@@ -28,6 +28,7 @@ mkdir -p "$RUN"
 pids=()
 stop() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; wait 2>/dev/null || true; }
 trap stop EXIT
+port_free() { ! (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null || { echo "port $1 is taken by another process" >&2; exit 1; }; }
 wait_port() { for _ in $(seq 1 120); do (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; exit 1; }
 
 if [ "$mode" = test ]; then
@@ -35,6 +36,7 @@ if [ "$mode" = test ]; then
 else
   db=$RUN/ralvenia.db; scripts="db"
 fi
+for p in $SQL_PORT $FCGI_PORT $SITE_PORT; do port_free $p; done
 dotnet stubs/SqlServer/bin/SqlServer.dll $SQL_PORT "$db" $scripts > "$RUN/sqlserver.log" 2>&1 & pids+=($!)
 wait_port $SQL_PORT
 
