@@ -53,7 +53,7 @@ namespace ralvenia.module
 
                         lblFullName.Text = _dtrKid["KidLastName"].ToString() + " " + _dtrKid["KidFirstName"].ToString();
                         lblBirthday.Text = _dtrKid["KidBirthday"].ToString();
-                        lblSex.Text = _dtrKid["KidBirthday"].ToString()=="1"?"Name":"Nữ";
+                        lblSex.Text = _dtrKid["KidSex"].ToString()=="1"?"Nam":"Nữ";
 
 
                         lblFather.Text = _dtrKid["Father"].ToString();
