@@ -29,7 +29,7 @@ namespace ralvenia.module
             {
                 try
                 {
-                    _totalArticleNumber = _general.TotalNumberOfTable("ArticleListView").GetValueOrDefault();
+                    _totalArticleNumber = _article.TotalArticleOfOneType("3").GetValueOrDefault();
                     _totalPages = _general.Divide(_totalArticleNumber, 10);
                     _totalBars = _general.Divide(_totalPages, 5);
 

@@ -124,7 +124,7 @@ namespace ralvenia.module
                     string relativePath = "../images/captcha/" + clientKey + ".gif";
                     string relativePath4Img = "../images/captcha/" + clientKey + ".gif" + "?" + (DateTime.Now.Ticks).ToString();
 
-                    bmp.Save(Server.MapPath("") + "/" + (relativePath), System.Drawing.Imaging.ImageFormat.Gif);
+                    bmp.Save(Server.MapPath(relativePath), System.Drawing.Imaging.ImageFormat.Gif);
                     imgCaptcha.ImageUrl = relativePath4Img;
                 } // of Graphics
             } // of Bitmap
