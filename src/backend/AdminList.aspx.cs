@@ -57,6 +57,7 @@ namespace ralvenia.backend
                         {
                             HttpCookie cookie = new HttpCookie("ParentList_ddlStatus", "1");
                             Response.Cookies.Add(cookie);
+                            Request.Cookies.Add(cookie); // read below; Mono does not copy a response cookie into the request as .NET does
                             cookie.Expires = DateTime.Now.AddDays(1);
                         }
                         

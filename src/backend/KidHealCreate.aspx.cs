@@ -39,7 +39,7 @@ namespace ralvenia.backend
                             string result = Request.Form["hidResult"].ToString();
 
                             bool checkCreateHeal = _kidHeal.KidHealCreate(teacherID, _kidID, kidWeight, weightNotice, kidHeight, heightNotice, result);
-                            Response.Redirect("KidHealCreate.aspx?KidID=" + _kidID);
+                            Response.Redirect("KidHealCreate.aspx?KidID=" + _kidID, false);
                         }
                     }
                     else {

@@ -56,6 +56,7 @@ public class TeacherList : System.Web.UI.Page
                     {
                         HttpCookie cookie = new HttpCookie("TeacherList_ddlStatus", "1");
                         Response.Cookies.Add(cookie);
+                        Request.Cookies.Add(cookie); // read below; Mono does not copy a response cookie into the request as .NET does
                         cookie.Expires = DateTime.Now.AddDays(1);
                     }
 

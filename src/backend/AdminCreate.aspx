@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AdminCreate.aspx.cs" Inherits="ralvenia.backend.AdminCreate" MasterPageFile="~/backend/MasterEdit.master" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="AdminTitleContent" runat="server">Thêm quản trị viên</asp:Content>
+<asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <form id="form1" runat="server">
+        <p><asp:Label ID="lblNotice" runat="server" Visible="false" CssClass="notice"></asp:Label></p>
+        <p>Mật khẩu mặc định của tài khoản mới là <b>ralvenia</b>.</p>
+        <table>
+            <tr><td>Tên đăng nhập</td><td><asp:TextBox ID="txtMemberName" runat="server" MaxLength="50"></asp:TextBox></td></tr>
+            <tr><td>Quyền</td><td><asp:DropDownList ID="ddlRoleName" runat="server"></asp:DropDownList></td></tr>
+            <tr><td>Họ tên</td><td><asp:TextBox ID="txtFullname" runat="server"></asp:TextBox></td></tr>
+            <tr><td>Giới tính</td><td><asp:DropDownList ID="ddlSex" runat="server">
+                <asp:ListItem Value="1">Nam</asp:ListItem>
+                <asp:ListItem Value="0">Nữ</asp:ListItem>
+            </asp:DropDownList></td></tr>
+            <tr><td>Ngày sinh (dd/MM/yyyy)</td><td><asp:TextBox ID="txtBirthday" runat="server"></asp:TextBox></td></tr>
+            <tr><td>Địa chỉ</td><td><asp:TextBox ID="txtAddress" runat="server"></asp:TextBox></td></tr>
+            <tr><td>Email</td><td><asp:TextBox ID="txtEmail" runat="server"></asp:TextBox></td></tr>
+            <tr><td>Điện thoại</td><td><asp:TextBox ID="txtPhone" runat="server"></asp:TextBox></td></tr>
+        </table>
+        <asp:Button ID="btnCreate" runat="server" Text="Tạo" OnClick="btnCreate_Click" />
+        <asp:Button ID="btnCancle" runat="server" Text="Hủy" OnClick="btnCancle_Click" />
+    </form>
+</asp:Content>
