@@ -84,16 +84,15 @@ namespace ralvenia.backend
                         return;
                     }
 
-                    if (System.IO.File.Exists(_filePathSource))
-                    {
-                        System.IO.File.Delete(_filePathSource);
-                    }
-
                     // Kiem tra dinh dang file upload
                     string[] _arrFileRequestSource = fulPhoto.FileName.Split('.');
                     string _strFileExtension = _arrFileRequestSource[(_arrFileRequestSource.Length - 1)].Trim().ToLower();
                     if (_strFileExtension == "jpg" || _strFileExtension == "gif" || _strFileExtension == "jpeg" || _strFileExtension == "png" || _strFileExtension == "bmp" || _strFileExtension == "tiff")
                     {
+                        if (System.IO.File.Exists(_filePathSource))
+                        {
+                            System.IO.File.Delete(_filePathSource);
+                        }
                         // taom name theo kiểu: "Dat-Sync-413235343". Name theo cach dat nay de phuc vu cho viec chnhs sua (hay bi loi)
                         string _titleOnly = txtTitleName.Text + "-" + DateTime.Now.Ticks;
 

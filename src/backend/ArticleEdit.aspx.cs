@@ -94,16 +94,9 @@ namespace ralvenia.backend
                         {
                             string strMessageMaxSize = "<script language=JavaScript>alert('Dung lượng hình ảnh phải dưới 6mb')</script>";
                             Page.ClientScript.RegisterStartupScript(typeof(Page), "alert", strMessageMaxSize);
+                            return;
                         }
 
-
-                        string strPathFileDeleteDownload = Request.PhysicalApplicationPath + "images/article/" + _dt.Rows[0]["Photo"];
-                        string strPathFileDeleteThumb = Request.PhysicalApplicationPath + "images/article/thumbnail/" + _dt.Rows[0]["Photo"];
-                        if (File.Exists(strPathFileDeleteDownload))
-                        {
-                            File.Delete(strPathFileDeleteDownload);
-                            File.Delete(strPathFileDeleteThumb);
-                        }
 
                         //Images
                         string filename = this.fulPhoto.FileName;
@@ -111,6 +104,13 @@ namespace ralvenia.backend
                         string extImg = filename.Substring(filename.LastIndexOf('.') + 1, filename.Length - filename.LastIndexOf('.') - 1).ToLower();
                         if (extImg == "jpg" || extImg == "gif" || extImg == "jpeg" || extImg == "png" || extImg == "bmp" || extImg == "tiff")
                         {
+                            string strPathFileDeleteDownload = Request.PhysicalApplicationPath + "images/article/" + _dt.Rows[0]["Photo"];
+                            string strPathFileDeleteThumb = Request.PhysicalApplicationPath + "images/article/thumbnail/" + _dt.Rows[0]["Photo"];
+                            if (File.Exists(strPathFileDeleteDownload))
+                            {
+                                File.Delete(strPathFileDeleteDownload);
+                                File.Delete(strPathFileDeleteThumb);
+                            }
                             string strPath = Request.PhysicalApplicationPath + "images/article/";
                             string strNewFileNameDownload = txtTitleName.Text + '-' + DateTime.Now.Ticks;
                             string strNewFileNameThumb = txtTitleName.Text + '-' + DateTime.Now.Ticks;

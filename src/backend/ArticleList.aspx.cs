@@ -82,6 +82,7 @@ namespace ralvenia.backend
                         {
                             Response.Cookies["ArticleList_keepStatusDDLArticleType"].Value = "0";
                             Response.Cookies["ArticleList_keepStatusDDLArticleType"].Expires = DateTime.Now.AddDays(1);
+                            Request.Cookies.Add(Response.Cookies["ArticleList_keepStatusDDLArticleType"]); // read below; Mono does not copy a response cookie into the request as .NET does
                         }
 
                         _dt = _article.GetArticleByType(Request.Cookies["ArticleList_keepStatusDDLArticleType"].Value, ddlAmountRecord.SelectedValue);
