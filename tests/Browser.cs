@@ -21,6 +21,9 @@ namespace ralvenia.Tests
         public string Html;
         public IHtmlDocument Doc;
         public string Text => Doc.Body?.TextContent ?? "";
+
+        /// <summary>The posted name of the control with this id (in a content page ctl00$ContentPlaceHolder1$id).</summary>
+        public string Name(string id) => Doc.QuerySelector($"[name='{id}'], [name$='${id}']").GetAttribute("name");
     }
 
     public class Browser
@@ -41,6 +44,15 @@ namespace ralvenia.Tests
         {
             var content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Name, f.Value)));
             return Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = content });
+        }
+
+        /// <summary>A browser that opened Home and logged in there through the login box.</summary>
+        public static Browser LoggedIn(string user, string password)
+        {
+            var browser = new Browser();
+            browser.Get("module/Home.aspx");
+            browser.LogIn(user, password);
+            return browser;
         }
 
         /// <summary>Logs in through the login box's form.</summary>

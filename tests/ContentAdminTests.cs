@@ -21,18 +21,11 @@ namespace ralvenia.Tests
         static readonly byte[] Jpeg = Convert.FromBase64String(
             "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDABsSFBcUERsXFhceHBsgKEIrKCUlKFE6PTBCYFVlZF9VXVtqeJmBanGQc1tdhbWGkJ6jq62rZ4C8ybqmx5moq6T/2wBDARweHigjKE4rK06kbl1upKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKSkpKT/wAARCAAGAAgDASIAAhEBAxEB/8QAHwAAAQUBAQEBAQEAAAAAAAAAAAECAwQFBgcICQoL/8QAtRAAAgEDAwIEAwUFBAQAAAF9AQIDAAQRBRIhMUEGE1FhByJxFDKBkaEII0KxwRVS0fAkM2JyggkKFhcYGRolJicoKSo0NTY3ODk6Q0RFRkdISUpTVFVWV1hZWmNkZWZnaGlqc3R1dnd4eXqDhIWGh4iJipKTlJWWl5iZmqKjpKWmp6ipqrKztLW2t7i5usLDxMXGx8jJytLT1NXW19jZ2uHi4+Tl5ufo6erx8vP09fb3+Pn6/8QAHwEAAwEBAQEBAQEBAQAAAAAAAAECAwQFBgcICQoL/8QAtREAAgECBAQDBAcFBAQAAQJ3AAECAxEEBSExBhJBUQdhcRMiMoEIFEKRobHBCSMzUvAVYnLRChYkNOEl8RcYGRomJygpKjU2Nzg5OkNERUZHSElKU1RVVldYWVpjZGVmZ2hpanN0dXZ3eHl6goOEhYaHiImKkpOUlZaXmJmaoqOkpaanqKmqsrO0tba3uLm6wsPExcbHyMnK0tPU1dbX2Nna4uPk5ebn6Onq8vP09fb3+Pn6/9oADAMBAAIRAxEAPwC7RRRXhnon/9k=");
 
-        internal static Browser LogIn(string user, string password)
-        {
-            var browser = new Browser();
-            browser.Get("module/Home.aspx");
-            browser.LogIn(user, password);
-            return browser;
-        }
+        internal static Browser LogIn(string user, string password) => Browser.LoggedIn(user, password);
 
         static Browser Editor() => LogIn("cnteditor", "cnt123");
 
-        /// <summary>The posted name of the control whose id ends with id.</summary>
-        internal static string N(Page page, string id) => page.Doc.QuerySelector($"[name$='{id}']").GetAttribute("name");
+        internal static string N(Page page, string id) => page.Name(id);
 
         static IElement Row(Page list, string table, string text) =>
             list.Doc.QuerySelectorAll($"#{table} tr").FirstOrDefault(tr => tr.TextContent.Contains(text));

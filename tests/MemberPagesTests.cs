@@ -7,15 +7,9 @@ namespace ralvenia.Tests
 {
     public class MemberPagesTests
     {
-        static Browser As(string user, string password = "mem123")
-        {
-            var browser = new Browser();
-            browser.Get("module/Home.aspx");
-            browser.LogIn(user, password);
-            return browser;
-        }
+        static Browser As(string user, string password = "mem123") => Browser.LoggedIn(user, password);
 
-        static string Name(Page page, string id) => page.Doc.QuerySelector($"[name$='{id}']").GetAttribute("name");
+        static string Name(Page page, string id) => page.Name(id);
 
         static string Notice(Page page) => page.Doc.QuerySelector("span.notice")?.TextContent ?? "";
 

@@ -9,16 +9,9 @@ namespace ralvenia.Tests
 {
     public class PeopleAdminTests
     {
-        static Browser As(string user, string password = "ppl123")
-        {
-            var browser = new Browser();
-            browser.Get("module/Home.aspx");   // the login box is on the public pages
-            browser.LogIn(user, password);
-            return browser;
-        }
+        static Browser As(string user, string password = "ppl123") => Browser.LoggedIn(user, password);
 
-        // The posted name of a server control in a content page (ctl00$ContentPlaceHolder1$id).
-        static string N(Page page, string id) => page.Doc.QuerySelector($"[name$='${id}']").GetAttribute("name");
+        static string N(Page page, string id) => page.Name(id);
 
         static Page Click(Browser browser, Page page, string button, params (string Id, string Value)[] fields) =>
             browser.Submit(page, N(page, button), fields.Select(f => (N(page, f.Id), f.Value)).ToArray());

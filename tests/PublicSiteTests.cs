@@ -14,13 +14,7 @@ namespace ralvenia.Tests
             "TeachingDetails.aspx?ArticleID=103", "NewsEventDetails.aspx?ArticleID=104",
         };
 
-        static Browser Member(string user)
-        {
-            var b = new Browser();
-            b.Get("module/Home.aspx");
-            b.LogIn(user, "pub123");
-            return b;
-        }
+        static Browser Member(string user) => Browser.LoggedIn(user, "pub123");
 
         static string[] Rows(Page p, string list) =>
             p.Doc.QuerySelectorAll(list + " > li > a").Select(a => a.TextContent.Trim()).ToArray();
@@ -165,7 +159,7 @@ namespace ralvenia.Tests
             var b = new Browser();
             var page = b.Get("module/Contact.aspx");
             Assert.Contains("images/captcha/", page.Doc.QuerySelector("img[id$='imgCaptcha']").GetAttribute("src"));
-            string Name(string id) => page.Doc.QuerySelector($"[name$='{id}']").GetAttribute("name");
+            string Name(string id) => page.Name(id);
             var sent = b.Submit(page, Name("btnSendFeebback"), new[]
             {
                 (Name("txtFullName"), "pub Người gửi"), (Name("txtEmail"), "pub@example.com"), (Name("txtPhone"), "0900"),

@@ -288,17 +288,9 @@ namespace SqlServerStandIn
                             var args = SplitCommas(t, i + 2, close).Select(Functions).ToList();
                             if (f == "DATEDIFF")
                             {
-                                string part = args[0].Count > 0 ? args[0][0].S.ToUpperInvariant() : "";
+                                // The site only asks DATEDIFF(DD, a, b): whole days between the two dates.
                                 string a = Render(args[1]), b = Render(args[2]);
-                                string e = part switch
-                                {
-                                    "YY" or "YYYY" or "YEAR" => $"(CAST(strftime('%Y',{b}) AS INTEGER) - CAST(strftime('%Y',{a}) AS INTEGER))",
-                                    "MM" or "M" or "MONTH" => $"((CAST(strftime('%Y',{b}) AS INTEGER) - CAST(strftime('%Y',{a}) AS INTEGER)) * 12 + CAST(strftime('%m',{b}) AS INTEGER) - CAST(strftime('%m',{a}) AS INTEGER))",
-                                    "HH" or "HOUR" => $"CAST(round((julianday(strftime('%Y-%m-%d %H:00',{b})) - julianday(strftime('%Y-%m-%d %H:00',{a}))) * 24) AS INTEGER)",
-                                    "MI" or "N" or "MINUTE" => $"CAST(round((julianday(strftime('%Y-%m-%d %H:%M',{b})) - julianday(strftime('%Y-%m-%d %H:%M',{a}))) * 1440) AS INTEGER)",
-                                    "SS" or "S" or "SECOND" => $"CAST(round((julianday(strftime('%Y-%m-%d %H:%M:%S',{b})) - julianday(strftime('%Y-%m-%d %H:%M:%S',{a}))) * 86400) AS INTEGER)",
-                                    _ => $"CAST(julianday(date({b})) - julianday(date({a})) AS INTEGER)",
-                                };
+                                string e = $"CAST(julianday(date({b})) - julianday(date({a})) AS INTEGER)";
                                 r.Add(new Tok(K.Raw, e));
                             }
                             else
