@@ -177,12 +177,11 @@ namespace ralvenia.Tests
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task PhotosPostedAsTheUploaderPostsThemShowInTheAlbumAndAreDeleted()
+        public async System.Threading.Tasks.Task PhotosPostedAsTheUploaderPostsThemToAnAlbumWithoutCoverShowInItAndAreDeleted()
         {
             var b = Editor();
             var form = b.Get("backend/AlbumCreate.aspx");
-            b.Submit(form, N(form, "btnAlbumCreate"), new[] { (N(form, "txtTitleName"), "cnt Album ảnh") },
-                new[] { (N(form, "fulPhoto"), "bia.png", Png) });
+            b.Submit(form, N(form, "btnAlbumCreate"), new[] { (N(form, "txtTitleName"), "cnt Album ảnh") });
             string id = Id(Row(b.Get("backend/AlbumList.aspx"), "albums", "cnt Album ảnh"));
 
             var page = b.Get("backend/AlbumPhoto.aspx?ProductID=" + id);

@@ -272,7 +272,8 @@ namespace ralvenia.Tests
         [Fact]
         public void HealthCheckUpIsSavedAndReturnsToThePageItself()
         {
-            var browser = As("pplHeal");
+            var browser = As("pplTeacher"); // role 3, as TeacherCreate makes a teacher, of class 300
+            Assert.NotNull(browser.Get("module/Home.aspx").Doc.QuerySelector("#loginform a[href='../backend/KidHealView.aspx']"));
             var view = browser.Get("backend/KidHealView.aspx");
             Assert.NotNull(view.Doc.QuerySelector("a[href='KidHealView.aspx?KidID=300']"));
 
@@ -343,9 +344,9 @@ namespace ralvenia.Tests
             var health = As("pplHeal");   // role 5
             Assert.Equal("/module/Home.aspx", Path(health, "backend/ClassList.aspx"));
             Assert.Equal("/module/Home.aspx", Path(health, "backend/KidList.aspx"));
+            Assert.Equal("/module/Home.aspx", Path(health, "backend/KidHealView.aspx"));
             var staff = As("pplStaff");   // role 6
             Assert.Equal("/module/Home.aspx", Path(staff, "backend/AdminList.aspx"));
-            Assert.Equal("/module/Home.aspx", Path(staff, "backend/KidHealView.aspx"));
             var parent = As("pplParent"); // role 4
             Assert.Equal("/module/Home.aspx", Path(parent, "backend/AdminPage.aspx"));
             Assert.Equal("/module/Home.aspx", Path(new Browser(), "backend/TeacherList.aspx"));

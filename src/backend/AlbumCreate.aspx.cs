@@ -46,6 +46,7 @@ public class AlbumCreate : System.Web.UI.Page
             int _albumID = _album.AlbumCreateBySP("2",Session["memberID"].ToString(), txtTitleName.Text.Trim(), txtDescription.Text.Trim(), "0", "1",Session["username"].ToString(), "");
             if (_albumID != -99)
             {
+                _album.CreateAlbumFolder(_albumID.ToString(), path);
                 string thum = UploadImage(_albumID.ToString());
                 _album.UpdateAlbumThumbmail(thum.Trim(), _albumID.ToString());
                 txtTitleName.Text = "";

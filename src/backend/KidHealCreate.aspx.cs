@@ -15,7 +15,7 @@ namespace ralvenia.backend
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["memberID"].ToString() != "" && Session["role"].ToString() == "5") //role == 5 =>cac co giao
+            if (Session["memberID"].ToString() != "" && Session["role"].ToString() == "3") //role == 3 =>cac co giao
             {
                 try
                 {

@@ -35,7 +35,7 @@ namespace ralvenia.backend
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Session["memberID"].ToString() != "" && Session["role"].ToString() == "5")
+            if (Session["memberID"].ToString() != "" && Session["role"].ToString() == "3")
             {
                 try
                 {

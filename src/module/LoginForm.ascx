@@ -22,6 +22,7 @@
         <li><a href="Child_List.aspx">Danh sách trẻ của lớp</a></li>
         <li><a href="TeacherWarning.aspx">Thông báo của lớp</a></li>
         <li><a href="TeacherConversation.aspx">Câu hỏi của phụ huynh</a></li>
+        <li><a href="../backend/KidHealView.aspx">Sức khỏe của trẻ</a></li>
         <% } else if (role == "4") { %>
         <li><a href="ParentProfile.aspx">Thông tin cá nhân</a></li>
         <li><a href="ParentKidList.aspx">Con của tôi</a></li>

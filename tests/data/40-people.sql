@@ -9,7 +9,7 @@ GO
 SET IDENTITY_INSERT Member ON;
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (300, 2, N'pplAdmin', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Quản trị ppl', 1, NULL, 1);
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (301, 6, N'pplStaff', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Nhân viên ppl', 0, NULL, 1);
-INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (302, 5, N'pplHeal', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Y tá ppl', 0, 300, 1);
+INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (302, 5, N'pplHeal', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Y tá ppl', 0, NULL, 1);
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (303, 3, N'pplTeacher', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Cô giáo ppl', 0, 300, 1);
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (304, 4, N'pplParent', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Phụ huynh ppl', 1, NULL, 1);
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, ClassID, MemberVisible) VALUES (305, 5, N'pplLock', N'E4-A6-FD-66-50-0D-6B-49-E4-7D-28-8A-D7-1A-68-0B-81-7F-58-27-96-02-4A-CD-96-F7-51-82-A4-9B-BF-85', N'Bị khóa ppl', 1, NULL, 1);
@@ -36,7 +36,7 @@ INSERT INTO KidWall (KidWallID, TeacherID, KidID, Content, IsRead) VALUES (300, 
 SET IDENTITY_INSERT KidWall OFF;
 GO
 SET IDENTITY_INSERT KidHealInformation ON;
-INSERT INTO KidHealInformation (KidInformationID, KidID, MemberID, KidWeight, WeightNotice, KidHeight, HeightNotice, Result) VALUES (300, 303, 302, 15, N'', 95, N'', N'pplKhỏe');
+INSERT INTO KidHealInformation (KidInformationID, KidID, MemberID, KidWeight, WeightNotice, KidHeight, HeightNotice, Result) VALUES (300, 303, 303, 15, N'', 95, N'', N'pplKhỏe');
 SET IDENTITY_INSERT KidHealInformation OFF;
 GO
 SET IDENTITY_INSERT Notice ON;
