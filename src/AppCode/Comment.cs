@@ -34,6 +34,7 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                conn.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                 return false;
             }
@@ -68,6 +69,7 @@ namespace ralvenia.AppCode
             SqlCommand cmd = new SqlCommand(SQLcmd, conn);
             cmd.Parameters.AddWithValue("@ProductID", productID);
             object b = cmd.ExecuteScalar();
+            conn.Close();
             if (b == null ||
               b.GetType() == typeof(DBNull))
             {
@@ -135,6 +137,7 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                conn.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                 return false;
             }

@@ -42,9 +42,11 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
-                // Failures are only written to the console. The caller gets no return value or
-                // exception, so it cannot tell whether the row was inserted.
+                _connect.Close();
+                // Failures are written to the console and passed on, so the caller can tell that
+                // the row was not inserted.
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                throw;
             }
         }
 
@@ -239,7 +241,7 @@ namespace ralvenia.AppCode
 
         /// <summary>
         /// The flag is passed as a string, and SQL Server converts it to the column type. A value
-        /// that does not convert raises an error, which the catch below only logs.
+        /// that does not convert raises an error, which the catch below logs and passes on.
         /// </summary>
         public void ChangeStatusOwner(string conversationID, string isReadOwner)
         {
@@ -258,12 +260,14 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                _connect.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                throw;
             }
         }
         /// <summary>
-        /// This mirrors ChangeStatusOwner for the class-side flag and has the same logging-only
-        /// failure handling.
+        /// This mirrors ChangeStatusOwner for the class-side flag and has the same failure
+        /// handling.
         /// </summary>
         public void ChangeStatusClass(string conversationID, string isReadClass)
         {
@@ -282,7 +286,9 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                _connect.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                throw;
             }
         }
         /// <summary>

@@ -41,6 +41,7 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                sqlConn.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                 return false;
             }
@@ -53,9 +54,9 @@ namespace ralvenia.AppCode
         internal bool KidHealUpdate(string teacherID, string kidInformationID, string kidWeight, string weightNotice, string kidHeight, string heightNotice, string result)
         {
             string strQuery = "update KidHealInformation set MemberID=@teacherID, KidWeight=@kidWeight, WeightNotice=@weightNotice, KidHeight=@kidHeight, HeightNotice=@heightNotice, Result=@result where KidInformationID = @kidInformationID";
+            SqlConnection sqlConn = _connectData.GetConnect();
             try
             {
-                SqlConnection sqlConn = _connectData.GetConnect();
                 SqlCommand cmdUpdate = new SqlCommand(strQuery, sqlConn);
                 cmdUpdate.Parameters.AddWithValue("@kidInformationID", kidInformationID);
                 cmdUpdate.Parameters.AddWithValue("@teacherID", teacherID);
@@ -72,6 +73,7 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                sqlConn.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                 return false;
             }
@@ -112,9 +114,15 @@ namespace ralvenia.AppCode
             cmdDelete.Parameters.AddWithValue("@kidInformationID", kidInformationID);
 
             sqlConn.Open();
-            cmdDelete.ExecuteNonQuery();
-            cmdDelete.Dispose();
-            sqlConn.Close();
+            try
+            {
+                cmdDelete.ExecuteNonQuery();
+                cmdDelete.Dispose();
+            }
+            finally
+            {
+                sqlConn.Close();
+            }
         }
 
         #endregion
@@ -128,9 +136,16 @@ namespace ralvenia.AppCode
 
             SqlCommand cmdTotalNumber = new SqlCommand(strTotalQuery, sqlConn);
             cmdTotalNumber.Parameters.AddWithValue("@kidID", kidID);
-            object result = cmdTotalNumber.ExecuteScalar();
+            object result;
+            try
+            {
+                result = cmdTotalNumber.ExecuteScalar();
+            }
+            finally
+            {
+                sqlConn.Close();
+            }
 
-            sqlConn.Close();
             if (result == null || result.GetType() == typeof(DBNull))
             {
                 return null;

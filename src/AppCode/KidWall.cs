@@ -47,6 +47,7 @@ namespace ralvenia.AppCode
              }
              catch (Exception ex)
              {
+                 _connect.Close();
                  Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                  return false;
              }
@@ -76,9 +77,9 @@ namespace ralvenia.AppCode
 
          internal bool KidWallUpdate(string kidWallID, string teacherID, string  content)
          {
+             SqlConnection _connect = _connectData.GetConnect();
              try
              {
-                 SqlConnection _connect = _connectData.GetConnect();
                  // TeacherID is overwritten as well as the content, so the post is reattributed to
                  // whoever edits it.
                  string _sql = "update KidWall set TeacherID=@teacherID, Content=@content where KidWallID=@kidWallID";
@@ -96,6 +97,7 @@ namespace ralvenia.AppCode
              }
              catch (Exception ex)
              {
+                 _connect.Close();
                  Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                  return false;
              }
@@ -108,9 +110,15 @@ namespace ralvenia.AppCode
              SqlCommand _cmd = new SqlCommand(_sql, _connect);
              _cmd.Parameters.AddWithValue("@kidWallID", kidWallID);
              _connect.Open();
-             _cmd.ExecuteNonQuery();
-             _cmd.Dispose();
-             _connect.Close();
+             try
+             {
+                 _cmd.ExecuteNonQuery();
+                 _cmd.Dispose();
+             }
+             finally
+             {
+                 _connect.Close();
+             }
          }
 
 

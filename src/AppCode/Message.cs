@@ -39,7 +39,9 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                con.Close();
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                throw;
             }
         }
 

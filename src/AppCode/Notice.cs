@@ -37,7 +37,9 @@ namespace ralvenia.AppCode
             }
             catch (Exception ex)
             {
+                _sqlCon.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                throw;
             }
 
         }

@@ -66,22 +66,24 @@ namespace ralvenia.AppCode
 
         public double AverageMark(string productID)
         {
+            SqlConnection myConnection = _connectData.GetConnect();
             try
             {
 
-                SqlConnection myConnection = _connectData.GetConnect();
                 myConnection.Open();
 
                 string queryStatement = "select AVG(Cast(RatingMark as float)) from Rating where ProductID = @ProductID";
                 SqlCommand myCommand = new SqlCommand(queryStatement, myConnection);
                 myCommand.Parameters.AddWithValue("@ProductID", productID);
                 Object result = myCommand.ExecuteScalar();
+                myConnection.Close();
                 //round number to divide 2
                 double output = Math.Round(Convert.ToDouble(result) * 2) / 2;
                 return output;
             }
             catch (Exception ex)
             {
+                myConnection.Close();
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
                 return 0;
             }
