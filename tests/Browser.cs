@@ -46,6 +46,14 @@ namespace ralvenia.Tests
             return Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = content });
         }
 
+        /// <summary>Posts files as (field, file name, bytes) to url, as a script's FormData does.</summary>
+        public Page PostFiles(string url, params (string Name, string FileName, byte[] Data)[] files)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (var f in files) content.Add(new ByteArrayContent(f.Data), f.Name, f.FileName);
+            return Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = content });
+        }
+
         /// <summary>A browser that opened Home and logged in there through the login box.</summary>
         public static Browser LoggedIn(string user, string password)
         {

@@ -3,7 +3,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using AngleSharp.Dom;
@@ -177,7 +176,7 @@ namespace ralvenia.Tests
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task PhotosPostedAsTheUploaderPostsThemToAnAlbumWithoutCoverShowInItAndAreDeleted()
+        public void PhotosPostedAsTheUploaderPostsThemToAnAlbumWithoutCoverShowInItAndAreDeleted()
         {
             var b = Editor();
             var form = b.Get("backend/AlbumCreate.aspx");
@@ -187,12 +186,11 @@ namespace ralvenia.Tests
             var page = b.Get("backend/AlbumPhoto.aspx?ProductID=" + id);
             string upload = Regex.Match(page.Html, @"x\.open\('POST','([^']*)'\)").Groups[1].Value;
             Assert.Equal("/backend/Upload.axd?ProductID=" + id, upload);
-            using (var http = new HttpClient { BaseAddress = Browser.Root })
-            {
-                var data = new MultipartFormDataContent();
-                data.Add(new ByteArrayContent(Jpeg), "Filedata", "be-choi.jpg");
-                Assert.Equal(HttpStatusCode.OK, (await http.PostAsync(upload, data)).StatusCode);
-            }
+            // the uploader posts from the editor's page, with its session cookie
+            Assert.Equal(HttpStatusCode.OK, b.PostFiles(upload, ("Filedata", "be-choi.jpg", Jpeg)).Status);
+            b.PostFiles(upload, ("Filedata", "ghichu.txt", System.Text.Encoding.UTF8.GetBytes("ghi chú")));
+            Assert.Equal(HttpStatusCode.NotFound, Status($"images/album/album-{id}/photo/ghichu.txt"));
+            Assert.Equal(HttpStatusCode.Forbidden, new Browser().PostFiles(upload, ("Filedata", "la.jpg", Jpeg)).Status);
 
             // what the uploader runs when done: the page's UploadComplete(), a postback of LinkButton1
             page = b.PostBack(page, Regex.Match(page.Html, @"function UploadComplete\(\)\{__doPostBack\('([^']*)'").Groups[1].Value);

@@ -54,9 +54,7 @@ namespace ralvenia.AppCode
 
                 _cmd.ExecuteNonQuery();
 
-                // short.Parse throws for ids above 32767, and only SqlException is caught here, so
-                // that case is not handled.
-                maxProductID = short.Parse(_cmd.Parameters["productid"].Value.ToString());                
+                maxProductID = int.Parse(_cmd.Parameters["productid"].Value.ToString());                
 
                 _cmd.Dispose();
                 conn.Dispose();
@@ -66,6 +64,7 @@ namespace ralvenia.AppCode
             catch (SqlException ex)
             {
                 Console.WriteLine("SQL Error" + ex.Message.ToString());
+                conn.Close();
             }
 
             return  maxProductID;
@@ -121,6 +120,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
             }
         }
 

@@ -82,6 +82,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
                 return false;
             }
 
@@ -121,6 +122,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
                 return false;
             }
 
@@ -144,6 +146,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
                 return false;
             }
 

@@ -85,7 +85,9 @@ namespace ralvenia.AppCode
                     flagNext = false;
                 }
             }
-            str = (str.Length > length) ? str.Substring(0, length).Substring(0, str.Substring(0, length).LastIndexOf(' ')) + " ..." : str;
+            //cut at the last space before length, or at length when there is none
+            int lastSpace = (str.Length > length) ? str.Substring(0, length).LastIndexOf(' ') : -1;
+            str = (str.Length > length) ? str.Substring(0, length).Substring(0, (lastSpace < 0) ? length : lastSpace) + " ..." : str;
             return str.Replace("  ", " ");   
         }
 

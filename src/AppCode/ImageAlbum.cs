@@ -33,6 +33,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
                 return false;
             }
 
@@ -79,6 +80,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
                 return false;
             }
 

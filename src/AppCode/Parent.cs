@@ -48,9 +48,9 @@ namespace ralvenia.AppCode
             {
                 int maxMemID = -1;
 
-                // Every new parent gets the same default password, stored only as its SHA-256
-                // hash.
-                string gocPass = _general.ComputeHash("ralvenia", new SHA256CryptoServiceProvider());
+                // Every new parent gets the default password of web.config's appSettings
+                // (DefaultPassword), stored only as its SHA-256 hash.
+                string gocPass = _general.ComputeHash(System.Configuration.ConfigurationManager.AppSettings["DefaultPassword"], new SHA256CryptoServiceProvider());
 
                 _cmd = new SqlCommand("sp_ParentInsert", conn);
                 _cmd.CommandType = System.Data.CommandType.StoredProcedure;

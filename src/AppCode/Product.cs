@@ -32,7 +32,7 @@ namespace ralvenia.AppCode
             try
             {
                 string sql = "Insert into Product(ProductTypeID, MemberID, Title, Introduce, ProductStatusID, ViewNumber, PostUser, EditUser) values(@ProductTypeID, @MemberID, @Title, @Introduce, @ProductStatusID, @ViewNumber, @PostUser, @EditUser)";
-                SqlCommand cmd = new SqlCommand(sql, _connectData.GetConnect());
+                SqlCommand cmd = new SqlCommand(sql, _sqlCon);
                 cmd.Parameters.AddWithValue("@ProductTypeID", productTypeID);
                 cmd.Parameters.AddWithValue("@MemberID", memberID);
                 cmd.Parameters.AddWithValue("@Title", title);
@@ -48,6 +48,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                _sqlCon.Close();
                 return false;
             }
             return true;

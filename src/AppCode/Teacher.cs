@@ -181,7 +181,7 @@ namespace ralvenia.AppCode
             {
                 // variable to collect memberID from stored procedure on exit
                 int memMaxID = -1;
-                string pass = _general.ComputeHash("ralvenia", new System.Security.Cryptography.SHA256CryptoServiceProvider());
+                string pass = _general.ComputeHash(System.Configuration.ConfigurationManager.AppSettings["DefaultPassword"], new System.Security.Cryptography.SHA256CryptoServiceProvider());
 
                 SqlCommand cmd = new SqlCommand("sp_TeacherInsert", connect);
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -205,7 +205,7 @@ namespace ralvenia.AppCode
                 //open connection and execute stored procedure
                 connect.Open();
                 cmd.ExecuteNonQuery();
-                memMaxID = Int16.Parse(cmd.Parameters["memMaxID"].Value.ToString());
+                memMaxID = int.Parse(cmd.Parameters["memMaxID"].Value.ToString());
                 cmd.Dispose();
                 connect.Close();
 
@@ -251,6 +251,11 @@ namespace ralvenia.AppCode
                 string paramName = "@kidID" + i;
                 kidParams.Add(paramName);
                 cmd.Parameters.AddWithValue(paramName, kidID);
+            }
+            if (kidParams.Count == 0)
+            {
+                //no kid chosen: nothing to move
+                return;
             }
 
             string sql = "update Member set " +

@@ -110,7 +110,9 @@ namespace ralvenia.AppCode
                 if (System.IO.File.Exists(filepath))
                     System.IO.File.Delete(filepath);
                 thumbnail1.Save(filepath);
+                thumbnail1.Dispose();
             }
+            fullimage.Dispose();
 
             // Only the file name and extension are returned, without the folder, so callers store
             // a name relative to FilePath.
@@ -183,6 +185,8 @@ namespace ralvenia.AppCode
             if (System.IO.File.Exists(filepath))
                 System.IO.File.Delete(filepath);
             thumbnail1.Save(filepath);
+            thumbnail1.Dispose();
+            fullimage.Dispose();
 
             return imgIdtmp + fileExtension;
         }
@@ -252,6 +256,8 @@ namespace ralvenia.AppCode
             if (System.IO.File.Exists(filepath))
                 System.IO.File.Delete(filepath);
             thumbnail1.Save(filepath);
+            thumbnail1.Dispose();
+            fullimage.Dispose();
             return imgIdtmp1 + fileExtension;
         }
 

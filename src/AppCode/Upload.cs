@@ -35,11 +35,20 @@ namespace ralvenia.AppCode
                 return;
             }
 
+            //Only the administrators of content upload photos (the pages gated "1,2,5,7,")
+            if (context.Session["memberID"].ToString() == "" || "1,2,5,7,".IndexOf(context.Session["role"].ToString() + ",") == -1)
+            {
+                context.Response.StatusCode = 403;
+                return;
+            }
+
             string root = context.Server.MapPath(context.Request.ApplicationPath + "images/album/album-" + productID + "/photo/");
             for (int i = 0; i < context.Request.Files.Count; i++)
             {
                 HttpPostedFile file = context.Request.Files[i];
-                if (file.ContentLength > 0)
+                //Only pictures: jpg, gif, jpeg, png, bmp, tiff
+                string ext = Path.GetExtension(file.FileName).ToLower().Trim();
+                if (file.ContentLength > 0 && (ext == ".jpg" || ext == ".gif" || ext == ".jpeg" || ext == ".png" || ext == ".bmp" || ext == ".tiff"))
                 {
                     //Chuyen sang dang Byte
                     string savedFileName = Path.Combine(root, Path.GetFileName(file.FileName));
@@ -55,11 +64,11 @@ namespace ralvenia.AppCode
                     Guid guit_photo = Guid.NewGuid();
                     string newFileName = productID + "-" + guit_photo.ToString() + file_extension;
 
-                    //Insert imagename to Image Table 
-                    _imageAlbum.ImageInsert(productID, newFileName);
-
                     //Cut newFileName to fit with varchar length
                     newFileName = (newFileName.Length > 70) ? newFileName.Substring(0, 70) : newFileName;
+
+                    //Insert imagename to Image Table 
+                    _imageAlbum.ImageInsert(productID, newFileName);
 
                     //Img512
                     string fileName512 = context.Request.PhysicalApplicationPath + "images/album/album-" + productID + "/photo/" + newFileName;

@@ -39,6 +39,7 @@ namespace ralvenia.AppCode
             catch (SqlException ex)
             {
                 System.Console.WriteLine("SQL Error" + ex.Message.ToString());
+                conn.Close();
                 return false;
             }
             return true;
@@ -122,6 +123,7 @@ namespace ralvenia.AppCode
             catch (Exception ex)
             {
                 System.Console.WriteLine("Co loiiii  : " + ex.StackTrace);
+                conn.Close();
                 return false;
             }
             return true;
