@@ -297,7 +297,7 @@ namespace ralvenia.Tests
         }
     }
 
-    /// <summary>InsertMassArticle adds 501 public articles to the sections 2-5, so it runs after every
+    /// <summary>InsertMassArticle adds 401 public articles to the sections 2-5, so it runs after every
     /// other test (see LastCollectionOrderer) and leaves the lists of the other tests as they were.</summary>
     [Collection(LastCollectionOrderer.Last)]
     public class MassArticleTests
@@ -317,7 +317,7 @@ namespace ralvenia.Tests
             int before = Count(b, "3");
             var page = b.Get("backend/InsertMassArticle.aspx");
             b.Submit(page, ContentAdminTests.N(page, "insert"));
-            Assert.Equal(before + 201, Count(b, "3"));
+            Assert.Equal(before + 101, Count(b, "3"));
         }
     }
 

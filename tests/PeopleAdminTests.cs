@@ -66,23 +66,27 @@ namespace ralvenia.Tests
         public void LockedAdministratorCannotLogInAndAppearsAmongTheLocked()
         {
             var browser = As("pplAdmin");
-            var list = browser.Get("backend/AdminList.aspx?hidAdminID=305&hidAdminVisible=true");
+            var list = browser.PostForm("backend/AdminList.aspx", ("hidAdminID", "305"), ("hidAdminVisible", "true"));
             Assert.DoesNotContain("pplLock", list.Text);
             Assert.False(LogsIn("pplLock", "ppl123"));
 
             var locked = browser.PostBack(list, N(list, "ddlShowStatus"), "", new[] { (N(list, "ddlShowStatus"), "0") });
-            Assert.NotNull(locked.Doc.QuerySelector("a[href='AdminList.aspx?hidAdminID=305&hidAdminVisible=false']"));
+            var row = locked.Doc.QuerySelectorAll("tr").Single(tr => tr.TextContent.Contains("pplLock"));
+            Assert.Equal("false", row.QuerySelector("input[name='hidAdminVisible']").GetAttribute("value"));
         }
 
         [Fact]
         public void AdministratorChangesARoleAndResetsAPassword()
         {
             var browser = As("pplAdmin");
-            browser.Get("backend/AdminList.aspx?hidAdminID=307&hidAdminPermission=5");
+            browser.PostForm("backend/AdminList.aspx", ("hidAdminID", "307"), ("hidAdminPermission", "5"));
             // Role 5 no longer opens the pages of people and classes.
             Assert.Equal("/module/Home.aspx", As("pplRole").Get("backend/ClassList.aspx").Url.AbsolutePath);
 
+            // A link (GET) changes nothing: the list's forms post.
             browser.Get("backend/AdminList.aspx?hidAdminResetPass=306");
+            Assert.False(LogsIn("pplReset", "ralvenia"));
+            browser.PostForm("backend/AdminList.aspx", ("hidAdminResetPass", "306"));
             Assert.True(LogsIn("pplReset", "ralvenia"));
         }
 
@@ -132,8 +136,9 @@ namespace ralvenia.Tests
             var created = Click(browser, page, "btnParentCreate", ("txtMemberName", "pplNewParent"), ("txtFullname", "Phụ huynh mới ppl"));
             Assert.Contains("Thông tin của phụ huynh mới đã được nhập vào hệ thống", created.Text);
 
-            var list = browser.Get("backend/ParentList.aspx");
+            var list = browser.Get("backend/ParentList.aspx?page=1");
             var found = Click(browser, list, "btnSearch", ("txtMemberName", "pplNewParent"));
+            Assert.Equal("/backend/ParentList.aspx", found.Url.PathAndQuery); // a search starts at page 1
             var addKid = found.Doc.QuerySelectorAll("a").Single(a => a.TextContent == "Thêm bé").GetAttribute("href");
 
             var kidPage = browser.Get("backend/" + addKid);

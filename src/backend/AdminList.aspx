@@ -21,7 +21,7 @@
             <td><%: r["FullName"] %></td>
             <td><%: string.Format("{0:dd/MM/yyyy}", r["Birthday"]) %></td>
             <td><%: r["RoleName"] %></td>
-            <td><form method="get" action="AdminList.aspx">
+            <td><form method="post" action="AdminList.aspx">
                 <input type="hidden" name="hidAdminID" value="<%= r["MemberID"] %>" />
                 <select name="hidAdminPermission">
                     <% for (int i = 0; i < roles.GetLength(0); i++) { %>
@@ -29,8 +29,13 @@
                     <% } %>
                 </select>
                 <input type="submit" value="Đổi" /></form></td>
-            <td><a href="AdminList.aspx?hidAdminID=<%= r["MemberID"] %>&amp;hidAdminVisible=<%= visible %>"><%= visible == "true" ? "Khóa" : "Mở khóa" %></a></td>
-            <td><a href="AdminList.aspx?hidAdminResetPass=<%= r["MemberID"] %>" onclick="return confirm('Đặt lại mật khẩu mặc định (ralvenia)?');">Đặt lại</a></td>
+            <td><form method="post" action="AdminList.aspx">
+                <input type="hidden" name="hidAdminID" value="<%= r["MemberID"] %>" />
+                <input type="hidden" name="hidAdminVisible" value="<%= visible %>" />
+                <input type="submit" value="<%= visible == "true" ? "Khóa" : "Mở khóa" %>" /></form></td>
+            <td><form method="post" action="AdminList.aspx" onsubmit="return confirm('Đặt lại mật khẩu mặc định (ralvenia)?');">
+                <input type="hidden" name="hidAdminResetPass" value="<%= r["MemberID"] %>" />
+                <input type="submit" value="Đặt lại" /></form></td>
         </tr>
         <% } %>
     </table>

@@ -24,21 +24,21 @@ namespace ralvenia.backend
                     if (!IsPostBack)
                     {
                         
-                        if (Request.QueryString["hidAdminVisible"] != null)
+                        if (Request.Form["hidAdminVisible"] != null)
                         {
-                            if (Request.QueryString["hidAdminVisible"].ToString() == "true")
+                            if (Request.Form["hidAdminVisible"].ToString() == "true")
                             {
-                                _admin.SetMemberVisible(Request.QueryString["hidAdminID"].ToString(), "0");
+                                _admin.SetMemberVisible(Request.Form["hidAdminID"].ToString(), "0");
                             }
-                            else if (Request.QueryString["hidAdminVisible"].ToString() == "false")
+                            else if (Request.Form["hidAdminVisible"].ToString() == "false")
                             {
-                                _admin.SetMemberVisible(Request.QueryString["hidAdminID"].ToString(), "1");
+                                _admin.SetMemberVisible(Request.Form["hidAdminID"].ToString(), "1");
                             }
                         }
                         
-                        if (Request.QueryString["hidAdminPermission"] != null)
+                        if (Request.Form["hidAdminPermission"] != null)
                         {
-                            if (_admin.SetAdminRole(Request.QueryString["hidAdminID"].ToString(), Request.QueryString["hidAdminPermission"].ToString()) == false)
+                            if (_admin.SetAdminRole(Request.Form["hidAdminID"].ToString(), Request.Form["hidAdminPermission"].ToString()) == false)
                             {
                                 Page.ClientScript.RegisterStartupScript(GetType(), "alert", "alert('" + "Có lỗi hệ thống. Xin vui long làm lại." + "')", true);
 
@@ -46,9 +46,9 @@ namespace ralvenia.backend
                             Page.ClientScript.RegisterStartupScript(GetType(), "alert", "alert('" + "Đã thay đổi quyền" + "')", true);
                         }
 
-                        if (Request.QueryString["hidAdminResetPass"] != null)
+                        if (Request.Form["hidAdminResetPass"] != null)
                         {
-                            _admin.ResetDefaultPass(Request.QueryString["hidAdminResetPass"].ToString());
+                            _admin.ResetDefaultPass(Request.Form["hidAdminResetPass"].ToString());
 
                             Page.ClientScript.RegisterStartupScript(GetType(), "alert", "alert('" + "Đã tạo lại mật khẩu mặc định." + "')", true);
                         }

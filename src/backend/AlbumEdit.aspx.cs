@@ -116,7 +116,7 @@ namespace ralvenia.backend
                     returnKQ = _album.AlbumUpdate(_productID, txtTitleName.Text.Trim(), txtDescription.Text.Trim(), Session["username"].ToString());
                 }
 
-                string _javaScript = "<script language=JavaScript>alert('Cập nhật thành công'); window.location = '../backend/AlbumEdit.aspx?ProductID=" + _productID + "';</script>";
+                string _javaScript = "<script language=JavaScript>alert('Cập nhật thành công'); window.location = '../backend/AlbumEdit.aspx?ProductID=" + HttpUtility.JavaScriptStringEncode(_productID) + "';</script>";
                 Page.ClientScript.RegisterStartupScript(typeof(Page), "alert", _javaScript);
             }
             catch (Exception ex)

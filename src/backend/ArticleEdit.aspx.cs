@@ -124,7 +124,7 @@ namespace ralvenia.backend
                             Page.ClientScript.RegisterStartupScript(typeof(Page), "alert", strMessageType);
                         }
                     }
-                    string strMessagePass = "<script language=JavaScript>alert('Cập nhật thành công'); window.location = '../backend/ArticleEdit.aspx?ProductID=" + _productID + "';</script>";
+                    string strMessagePass = "<script language=JavaScript>alert('Cập nhật thành công'); window.location = '../backend/ArticleEdit.aspx?ProductID=" + HttpUtility.JavaScriptStringEncode(_productID) + "';</script>";
                     Page.ClientScript.RegisterStartupScript(typeof(Page), "alert", strMessagePass);
                 }
             }

@@ -44,7 +44,7 @@ namespace ralvenia.backend
                     try
                     {
                         string productID = Request.Form["hidProductIDDelete"].ToString();
-                        string filename = Request.Form["hidPhotoDelete"].ToString();
+                        string filename = Path.GetFileName(Request.Form["hidPhotoDelete"].ToString());
 
                         string pyPathDelete = Request.PhysicalApplicationPath + "images/article/" + filename;
                         string pyPathDeleteThumb = Request.PhysicalApplicationPath + "images/article/thumbnail/" + filename;

@@ -29,9 +29,12 @@ namespace ralvenia.backend
                                                         "0",
                                                         "1", Session["username"].ToString(),
                                                         _videoClip.CutVideoURL(txtURLClip.Text.Trim()));
-                txtTitleClip.Text = "";
-                txtURLClip.Text = "";
-                txtDescription.Text = "";
+                if (isSuccess)
+                {
+                    txtTitleClip.Text = "";
+                    txtURLClip.Text = "";
+                    txtDescription.Text = "";
+                }
             }
             catch (Exception ex)
             {
@@ -39,8 +42,11 @@ namespace ralvenia.backend
                 Response.Redirect("AdminError.aspx");
             }
 
-            string notices = "<script language=JavaScript>alert('Tạo Clip thành công'); window.location = '../backend/ClipCreate.aspx';</script>";
-            this.Page.ClientScript.RegisterStartupScript(typeof(Page), "alert", notices);
+            if (isSuccess)
+            {
+                string notices = "<script language=JavaScript>alert('Tạo Clip thành công'); window.location = '../backend/ClipCreate.aspx';</script>";
+                this.Page.ClientScript.RegisterStartupScript(typeof(Page), "alert", notices);
+            }
         }
     }
 }

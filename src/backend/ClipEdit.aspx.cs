@@ -63,7 +63,7 @@ namespace ralvenia.backend
                     _videoClip.VideoUpdate(_productID, txtTitleClip.Text.Trim(), txtDescription.Text.Trim(), Session["username"].ToString(), _videoClip.CutVideoURL(txtURLClip.Text.Trim()));
 
                 }
-                String msg = "<script language=JavaScript>alert('Cập nhật thành công'); window.location = '../backend/ClipEdit.aspx?productID=" + _productID + "';</script>";
+                String msg = "<script language=JavaScript>alert('Cập nhật thành công'); window.location = '../backend/ClipEdit.aspx?productID=" + System.Web.HttpUtility.JavaScriptStringEncode(_productID) + "';</script>";
                 this.Page.ClientScript.RegisterStartupScript(typeof(System.Web.UI.Page), "alert", msg);
 
             }

@@ -30,7 +30,7 @@ namespace ralvenia.backend
             try
             {
                 string avatar = "lophoc-renvodex-2.jpg";
-                for (int i = 0; i <= 200; i++)
+                for (int i = 0; i <= 100; i++)
                 {
                     _article.ArticleCreateBySP("1", Session["memberID"].ToString(), i + "dinh dưỡng hehe hehe hehe", i + "dinh dưỡng description description description description description description description description description ", "0", "1", Session["username"].ToString(), "3", "", i + " dinh dưỡng nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka nội dung kakak akaka ", avatar);
                 }

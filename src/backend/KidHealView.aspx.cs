@@ -31,7 +31,7 @@ namespace ralvenia.backend
         protected int _beginPage;
         protected int _endPage;
         protected int _currentbar = 1;
-        protected static bool _checkValidKid;
+        protected bool _checkValidKid;
 
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -105,7 +105,7 @@ namespace ralvenia.backend
                     ok = _kidWall.KidWallCreate(Session["memberID"].ToString(), hidKidID.Value, txtWall.Text.TrimEnd(null));
                     if (!ok)
                     {
-                        Page.ClientScript.RegisterStartupScript(this.GetType(), "alert", "alert('Có lỗi hệ thống khi lưu thông tin.\n Xin vui lòng làm lại.')", true);
+                        Page.ClientScript.RegisterStartupScript(this.GetType(), "alert", "alert('Có lỗi hệ thống khi lưu thông tin.\\n Xin vui lòng làm lại.')", true);
                     }
                     else
                     {
@@ -120,7 +120,7 @@ namespace ralvenia.backend
                     ok = _kidWall.KidWallUpdate(hidKidWallID.Value, Session["memberID"].ToString(), txtWall.Text.TrimEnd(null));
                     if (!ok)
                     {
-                        Page.ClientScript.RegisterStartupScript(this.GetType(), "alert", "alert('Có lỗi hệ thống khi lưu thông tin.\n Xin vui lòng làm lại.')", true);
+                        Page.ClientScript.RegisterStartupScript(this.GetType(), "alert", "alert('Có lỗi hệ thống khi lưu thông tin.\\n Xin vui lòng làm lại.')", true);
                     }
                     else
                     {
