@@ -62,9 +62,17 @@ namespace ralvenia.Tests
 
             var admin = Member("pubadmin");
             var list = admin.Get("module/Article.aspx");
-            Assert.Contains("pub Dinh dưỡng bài 101", Rows(list, ".article-list"));
-            foreach (var n in PageLinks(list))
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "»" }, PageLinks(list));
+            foreach (var n in PageLinks(list).SkipLast(1))
                 Assert.NotEmpty(Rows(admin.Get("module/Article.aspx?page=" + n), ".article-list"));
+
+            // » twice reaches the third bar, whose page 11 holds the oldest article; « goes back a bar at a time.
+            var bar3 = admin.Get(Href(admin.Get(Href(list, "#content .pager a:last-child")), "#content .pager a:last-child"));
+            Assert.Equal(new[] { "«", "11" }, PageLinks(bar3));
+            Assert.Contains("pub Dinh dưỡng bài 101", Rows(bar3, ".article-list"));
+            var bar2 = admin.Get(Href(bar3, "#content .pager a:first-child"));
+            Assert.Equal(new[] { "«", "6", "7", "8", "9", "10", "»" }, PageLinks(bar2));
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "»" }, PageLinks(admin.Get(Href(bar2, "#content .pager a:first-child"))));
         }
 
         [Fact]
@@ -135,6 +143,11 @@ namespace ralvenia.Tests
             var posted = admin.Submit(page, page.Doc.QuerySelector("[name$='btnPostComment']").GetAttribute("name"),
                 new[] { (page.Doc.QuerySelector("[name$='txtComment']").GetAttribute("name"), "pub bình luận quản trị") });
             Assert.Contains("pub bình luận quản trị", posted.Doc.QuerySelectorAll(".comment p").Select(p => p.TextContent));
+
+            // 51 comments: » shows page 6, and « from there goes back to pages 1-5.
+            var bar2 = admin.Get(Href(admin.Get("module/ArticleDetails.aspx?ArticleID=1000"), "#content .pager a:last-child"));
+            Assert.Equal(new[] { "«", "6" }, PageLinks(bar2));
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "»" }, PageLinks(admin.Get(Href(bar2, "#content .pager a:first-child"))));
         }
 
         [Fact]

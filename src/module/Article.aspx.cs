@@ -37,6 +37,8 @@ namespace ralvenia.module
                     {
                         _pageflag = Convert.ToInt16(Request.QueryString["page"].ToString());
                         _dt = _article.GetArticlePaged(_pageflag, 10, "3");
+                        _currentbar = _general.Divide(_pageflag, 5);
+                        Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
 
                     if (Request.QueryString["page"] == null && Request.QueryString["a"] == null)  // lan dau xuat hien trang
@@ -44,19 +46,24 @@ namespace ralvenia.module
                         _currentbar = 1;
                         _pageflag = 1;
                         _dt = _article.GetArticlePaged(1, 10, "3");
+                        Response.Cookies["CurrentBar"].Value = "1";
 
                     }
 
                     if (Request.QueryString["a"] != null && Request.QueryString["a"] == "1")   // Neu yeu cau tang page
                     {
+                        _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
                         _pageflag = (_currentbar * 5) + 1;
                         _dt = _article.GetArticlePaged(_pageflag, 10, "3");
                         _currentbar++;
+                        Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
 
                     if (Request.QueryString["a"] != null && Request.QueryString["a"] == "-1")   // Neu yeu cau giam page
                     {
+                        _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
                         _currentbar--;
+                        Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                         _pageflag = ((_currentbar - 1) * 5) + 1;
                         _dt = _article.GetArticlePaged(_pageflag, 10, "3");
                     }

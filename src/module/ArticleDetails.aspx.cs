@@ -54,6 +54,8 @@ namespace ralvenia.module
                     {
                         _pageflag = Convert.ToInt16(Request.QueryString["page"].ToString());
                         _dtComment = _comment.GetCommentPaged(_pageflag, 10, _productID);
+                        _currentbar = _general.Divide(_pageflag, 5);
+                        Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
 
                     if (Request.QueryString["page"] == null && Request.QueryString["a"] == null)//Mac dinh hien thi page 1
@@ -61,21 +63,26 @@ namespace ralvenia.module
                         _currentbar = 1;//Hien thi dau tien tren taskbar la page=1
                         _pageflag = 1;//Hien thi data page=1
                         _dtComment = _comment.GetCommentPaged(1, 10, _productID);
+                        Response.Cookies["CurrentBar"].Value = "1";
                     }
 
                     if (Request.QueryString["a"] != null)
                     {
                         if (Request.QueryString["a"] == "1")//go to next bar
                         {
+                            _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
                             _pageflag = _currentbar * 5 + 1;//Hien thi page tiep theo
                             _dtComment = _comment.GetCommentPaged(_pageflag, 10, _productID);
                             _currentbar++;
+                            Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                         }
 
 
                         if (Request.QueryString["a"] == "-1")//back to pre bar
                         {
+                            _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
                             _currentbar--;
+                            Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                             _pageflag = (_currentbar - 1) * 5 + 1;//Hien thi page tiep theo
                             _dtComment = _comment.GetCommentPaged(_pageflag, 10, _productID);
                         }

@@ -33,13 +33,13 @@ namespace ralvenia.module
             if (Request.QueryString["SubArticle"] != null)
             {
                 string strSubArticleID = Request.QueryString["SubArticle"].ToString();
-                Match mSubArticleID = Regex.Match(strSubArticleID, @"([0-9])$", RegexOptions.IgnoreCase);
+                Match mSubArticleID = Regex.Match(strSubArticleID, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (strSubArticleID.Length <= 4 && mSubArticleID.Success) //Kiem tra xem du lieu co phai so nguyen tren 4 chu so khong
                 {
                     bool checkDataExist = false;
                     
                         try{             
-                            checkDataExist = _articleType.checkArticleSuperior(strSubArticleID, Session["Common_articleTypeID"].ToString());
+                            checkDataExist = _articleType.checkArticleSuperior(strSubArticleID, "2");
                         }catch(Exception ex)
                         {
                            Console.WriteLine(ex.Message);
@@ -82,13 +82,13 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     string strpageflag = Request.QueryString["page"].ToString();
-                    Match mArticleID = Regex.Match(strpageflag, "([0-9])$", RegexOptions.IgnoreCase);
+                    Match mArticleID = Regex.Match(strpageflag, "^[0-9]+$", RegexOptions.IgnoreCase);
                     if (strpageflag.Length <= 4 && mArticleID.Success)
                     {
                         
                         _pageflag = System.Convert.ToInt16(strpageflag);
 
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5); //Lay dc so thanh hien tai
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -36,7 +36,7 @@ namespace ralvenia.module
                     if (Request.QueryString["KidID"] != null && Request.QueryString["KidID"] != "")
                     {
                         _kidID = Request.QueryString["KidID"].ToString();
-                        Match mKidID = Regex.Match(_kidID, @"([0-9])$");
+                        Match mKidID = Regex.Match(_kidID, @"^[0-9]+$");
                         if (_kidID.Length > 6 | !mKidID.Success)
                             return;
 

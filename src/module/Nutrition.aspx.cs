@@ -33,7 +33,7 @@ namespace ralvenia.module
             {
 
                 string subArticleParam = Request.QueryString["SubArticle"].ToString();
-                System.Text.RegularExpressions.Match match1 = System.Text.RegularExpressions.Regex.Match(subArticleParam, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Match match1 = System.Text.RegularExpressions.Regex.Match(subArticleParam, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 if (subArticleParam.Length <= 4 && match1.Success)
                 {
@@ -41,7 +41,7 @@ namespace ralvenia.module
 
                     try
                     {
-                        checkSuperior = _articleType.checkArticleSuperior(subArticleParam, Session["Common_articleTypeID"].ToString());
+                        checkSuperior = _articleType.checkArticleSuperior(subArticleParam, "3");
                     }
                     catch (Exception ex)
                     {
@@ -85,13 +85,13 @@ namespace ralvenia.module
                 {
 
                     string strPage = Request.QueryString["page"].ToString();
-                    System.Text.RegularExpressions.Match match1 = System.Text.RegularExpressions.Regex.Match(strPage, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Match match1 = System.Text.RegularExpressions.Regex.Match(strPage, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                     if (strPage.Length <= 4 && match1.Success)
                     {
                         _pageflag = Convert.ToInt16(strPage);
 
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5);
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -46,7 +46,7 @@ namespace ralvenia.module
                 if (Request.Form["txtUsername"] != null & Request.Form["txtPassword"] != null)
                 {
                    
-                    if (!Request.Form["txtUsername"].ToString().Equals("") && !Request.Form["txtUsername"].ToString().Equals("txtPassword"))
+                    if (!Request.Form["txtUsername"].ToString().Equals("") && !Request.Form["txtPassword"].ToString().Equals(""))
                     {
                         MemberObjectForAuthorrization returnObj = _member.checkLogin(Request.Form["txtUsername"].ToString().Trim(), _general.ComputeHash(Request.Form["txtPassword"].ToString().Trim(), new SHA256CryptoServiceProvider()));
                         if (returnObj.IsAuthorized == true && returnObj.MemberVisible == true)
@@ -88,31 +88,31 @@ namespace ralvenia.module
 
                             if (Session["Common_currentPageLink"] == null)
                             {
-                                Response.Redirect("../module/Home.aspx");
+                                Response.Redirect("../module/Home.aspx", false);
                             }
                             else
                             {
-                                Response.Redirect(Session["Common_currentPageLink"].ToString());
+                                Response.Redirect(Session["Common_currentPageLink"].ToString(), false);
                             }
                         }
                         else
                         {
-                            Response.Redirect("../module/Home.aspx?notice=Tên đăng nhập hoặc mật khẩu không chính xác.");
+                            Response.Redirect("../module/Home.aspx?notice=Tên đăng nhập hoặc mật khẩu không chính xác.", false);
                         }
                     }else
                     {
-                         Response.Redirect("../module/Home.aspx?notice=Đăng nhập không hợp lệ");
+                         Response.Redirect("../module/Home.aspx?notice=Đăng nhập không hợp lệ", false);
                     }
                 }
                 else
                 {
-                    Response.Redirect("../module/Home.aspx");
+                    Response.Redirect("../module/Home.aspx", false);
                 }
 		}
             }catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                Response.Write("../module/Home.aspx?notice=Có lỗi hệ thống hoặc mạng.\nXin vui lòng đăng nhập lại.");
+                Response.Redirect("../module/Home.aspx?notice=Có lỗi hệ thống hoặc mạng. Xin vui lòng đăng nhập lại.");
             }
         }
     }

@@ -26,7 +26,7 @@ namespace ralvenia.module
         protected double rate = 0;
         protected string _articleID;
         protected double _start = 0;
-        protected static int _pageflag;
+        protected int _pageflag;
         protected int _totalPages;
         protected int _totalCommentNumber;
         protected int _totalBars;
@@ -40,7 +40,7 @@ namespace ralvenia.module
             if (Request.QueryString["ArticleID"] != null)
             {
                 string id = Request.QueryString["ArticleID"].ToString();
-                Match m = Regex.Match(id, @"([0-9])$", RegexOptions.IgnoreCase);
+                Match m = Regex.Match(id, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (id.Length <= 4 && m.Success)
                 {
                    _articleID = id;
@@ -68,7 +68,7 @@ namespace ralvenia.module
                     if ((Session["role"].ToString() == "1" || Session["role"].ToString() == "2" || Session["role"].ToString() == "5" || Session["role"].ToString() == "7"))
                     {
                         string b_commentID = Request.QueryString["b"].ToString();
-                        Match n = Regex.Match(b_commentID, @"([0-9])$", RegexOptions.IgnoreCase);
+                        Match n = Regex.Match(b_commentID, @"^[0-9]+$", RegexOptions.IgnoreCase);
                         if (b_commentID.Length <= 4 && n.Success)
                         {
                             _comment.CommentDelete(b_commentID);
@@ -86,11 +86,11 @@ namespace ralvenia.module
                 {
                     
                     string ag = Request.QueryString["page"].ToString();
-                    Match kt = Regex.Match(ag, @"([0-9])$", RegexOptions.IgnoreCase);
+                    Match kt = Regex.Match(ag, @"^[0-9]+$", RegexOptions.IgnoreCase);
                     if (ag.Length <= 4 && kt.Success)
                     {
                         _pageflag = Convert.ToInt16(ag);
-                        if (!(_pageflag > _totalPages))
+                        if (_pageflag > 0 && !(_pageflag > _totalPages))
                         {
                             _currentbar = (_general.Divide(_pageflag, 5));
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -40,7 +40,7 @@ namespace ralvenia.module
             if (Request.QueryString["ArticleID"] != null)
             {
                 String InFOI= Request.QueryString["ArticleID"].ToString();
-                Match m2 = Regex.Match(InFOI, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                Match m2 = Regex.Match(InFOI, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (InFOI.Length <= 4 && m2.Success)
                 {
                     _articleID = InFOI;
@@ -63,7 +63,7 @@ namespace ralvenia.module
                 if (Request.QueryString["b"] != null && (Session["role"].ToString() == "1" || Session["role"].ToString() == "2" || Session["role"].ToString() == "5" || Session["role"].ToString() == "7"))
                 {
                     string idComment = Request.QueryString["b"].ToString();
-                    Match m1 = Regex.Match(idComment, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    Match m1 = Regex.Match(idComment, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (idComment.Length <= 4 && m1.Success)
                     {
                         _comment.CommentDelete(idComment);
@@ -81,11 +81,11 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     string IDgoto = Request.QueryString["page"].ToString();
-                    Match m = Regex.Match(IDgoto, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    Match m = Regex.Match(IDgoto, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (IDgoto.Length <= 4 && m.Success)
                     {
                         _pageflag = Convert.ToInt16(IDgoto);
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag,5); //the so bar hien tai
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -1,6 +1,7 @@
 -- Test rows of the public site (tests/PublicSiteTests.cs): members pubparent (role 4) and pubadmin (role 1),
 -- password pub123; an article of each section 2-5 and of sub-type 19; eleven articles in each of the
--- sub-categories 100 (under 2) and 101 (under 3); an album with two images; a clip.
+-- sub-categories 100 (under 2) and 101 (under 3); an album with two images; a clip; for the pagers of
+-- Article.aspx and ArticleDetails.aspx, a hundred more articles of section 3 (1000-1099) and 51 comments on 1000.
 SET IDENTITY_INSERT Member ON;
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, Avatar, MemberVisible) VALUES (100, 4, N'pubparent', N'BA-F6-46-EB-40-B9-21-40-49-20-AE-DD-DD-0F-16-BC-66-D1-81-6B-4A-F1-A1-BE-A1-1C-FB-09-B5-33-28-C4', N'Phụ huynh pub', 1, N'', 1);
 INSERT INTO Member (MemberID, RoleID, MemberName, Pass, FullName, Sex, Avatar, MemberVisible) VALUES (101, 1, N'pubadmin', N'BA-F6-46-EB-40-B9-21-40-49-20-AE-DD-DD-0F-16-BC-66-D1-81-6B-4A-F1-A1-BE-A1-1C-FB-09-B5-33-28-C4', N'Quản trị pub', 1, N'', 1);
@@ -76,4 +77,14 @@ SET IDENTITY_INSERT Image ON;
 INSERT INTO Image (ImageID, AlbumID, ImageName) VALUES (100, 150, N'pubphoto1.jpg');
 INSERT INTO Image (ImageID, AlbumID, ImageName) VALUES (101, 150, N'pubphoto2.jpg');
 SET IDENTITY_INSERT Image OFF;
+GO
+SET IDENTITY_INSERT Product ON;
+INSERT INTO Product (ProductID, ProductTypeID, MemberID, Title, Introduce, ProductStatusID, ViewNumber, PostUser, PostDate)
+SELECT 1000 + t.n * 10 + u.n, 1, 101, N'pub Dinh dưỡng thêm', N'', 0, 0, N'pubadmin', '2026-01-01'
+FROM (SELECT 0 AS n UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4 UNION ALL SELECT 5 UNION ALL SELECT 6 UNION ALL SELECT 7 UNION ALL SELECT 8 UNION ALL SELECT 9) t
+CROSS JOIN (SELECT 0 AS n UNION ALL SELECT 1 UNION ALL SELECT 2 UNION ALL SELECT 3 UNION ALL SELECT 4 UNION ALL SELECT 5 UNION ALL SELECT 6 UNION ALL SELECT 7 UNION ALL SELECT 8 UNION ALL SELECT 9) u;
+SET IDENTITY_INSERT Product OFF;
+GO
+INSERT INTO Article (ArticleID, ArticleTypeID, Description, Content, Photo) SELECT ProductID, 3, N'', N'', N'' FROM Product WHERE ProductID BETWEEN 1000 AND 1099;
+INSERT INTO Comment (ProductID, MemberID, ContentComment) SELECT 1000, 101, N'pub bình luận thêm' FROM Product WHERE ProductID BETWEEN 1000 AND 1050;
 GO
