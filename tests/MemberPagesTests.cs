@@ -151,6 +151,30 @@ namespace ralvenia.Tests
         }
 
         [Fact]
+        public void ChildOfAnotherClassIsNotWrittenToAndNoOneElsesEntryIsDeleted()
+        {
+            var teacher2 = As("memteacher2");
+            teacher2.PostForm("module/KidHealInfoView.aspx?KidID=200", ("hidKidInformationID", "210"));
+            teacher2.PostForm("module/KidHealInfoView.aspx?KidID=201", ("hidKidInformationID", "210"));
+            teacher2.PostForm("module/KidWallView.aspx?KidID=201", ("hidWallIDDelete", "210"));
+
+            // His own kid's forms, posted to the page of kid 200.
+            var heal = teacher2.Get("module/KidHealInfoView.aspx?KidID=201");
+            foreach (var form in heal.Doc.Forms) form.Action = "KidHealInfoView.aspx?KidID=200";
+            teacher2.Submit(heal, Name(heal, "btnSave"), new[] { (Name(heal, "txtResult"), "mem heal by Hoa") });
+            var wall = teacher2.Get("module/KidWallView.aspx?KidID=201");
+            foreach (var form in wall.Doc.Forms) form.Action = "KidWallView.aspx?KidID=200";
+            teacher2.Submit(wall, Name(wall, "btnWallSend"), new[] { (Name(wall, "txtWall"), "mem wall by Hoa") });
+
+            var teacher = As("memteacher");
+            string healText = teacher.Get("module/KidHealInfoView.aspx?KidID=200").Text, wallText = teacher.Get("module/KidWallView.aspx?KidID=200").Text;
+            Assert.Contains("mem heal of Bin", healText);
+            Assert.DoesNotContain("mem heal by Hoa", healText);
+            Assert.Contains("mem wall of Bin", wallText);
+            Assert.DoesNotContain("mem wall by Hoa", wallText);
+        }
+
+        [Fact]
         public void WallPostIsUnreadForTheParentUntilHeOpensTheWall()
         {
             var teacher = As("memteacher");
@@ -245,6 +269,16 @@ namespace ralvenia.Tests
             Assert.Contains("(có trả lời mới)", Row(parent.Get("module/ParentConversation.aspx"), ".conversation-list tr", "mem hỏi: Bin ngủ trưa?"));
             Assert.Contains("mem đáp: Bin ngủ ngoan", parent.Get("module/" + link).Doc.QuerySelector(".message-list").TextContent);
             Assert.DoesNotContain("(có trả lời mới)", Row(parent.Get("module/ParentConversation.aspx"), ".conversation-list tr", "mem hỏi: Bin ngủ trưa?"));
+        }
+
+        [Fact]
+        public void ParentWhoseChildHasLeftAsksNoQuestion()
+        {
+            var parent = As("memparentq");
+            var page = parent.Get("module/ParentConversation.aspx");
+            Browser.LoggedIn("admin", "admin123").PostForm("backend/KidList.aspx", ("hidKidID", "210"), ("hidKidVisible", "true"));
+            parent.Submit(page, Name(page, "btnConversationSend"), new[] { (Name(page, "txtConversation"), "mem hỏi của Quang") });
+            Assert.DoesNotContain("mem hỏi của Quang", As("memteacher2").Get("module/TeacherConversation.aspx").Text);
         }
 
         [Fact]

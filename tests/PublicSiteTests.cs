@@ -119,6 +119,9 @@ namespace ralvenia.Tests
                 var edited = member.PostForm(new Uri(posted.Url, form.GetAttribute("action")).ToString(),
                     ("hidCommentID", comment.Id.Substring("comment-".Length)), ("hidStatus", "1"), ("txtNewComment", text + " (đã sửa)"));
                 Assert.Equal(text + " (đã sửa)", edited.Doc.QuerySelector("#" + comment.Id + " p").TextContent);
+                var refused = new Browser().PostForm(new Uri(posted.Url, form.GetAttribute("action")).ToString(),
+                    ("hidCommentID", comment.Id.Substring("comment-".Length)), ("hidStatus", "1"), ("txtNewComment", "pub sửa của khách"));
+                Assert.Equal(text + " (đã sửa)", refused.Doc.QuerySelector("#" + comment.Id + " p").TextContent);
 
                 var seen = admin.Get(posted.Url.ToString());
                 Assert.Null(seen.Doc.QuerySelector("#" + comment.Id + " a.edit"));

@@ -47,7 +47,7 @@ namespace ralvenia.module
 
                 //Edit comment
                 if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null &&
-                    Request.Form["hidStatus"] != null)
+                    Request.Form["hidStatus"] != null && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     string commentID = Request.Form["hidCommentID"];
                     string commentContent = Request.Form["txtNewComment"];

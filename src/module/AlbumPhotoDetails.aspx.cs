@@ -48,7 +48,7 @@ namespace ralvenia.module
             {
                 _ds = _album.GetAlbumInformationImageByID(_productID);
                 _dtOtherAlbum = _album.GetSomeAlbum("9", _productID);
-                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null)
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     String idComment = Request.Form["hidCommentID"].ToString();
                     String newComment = Request.Form["txtNewComment"].ToString();

@@ -50,7 +50,7 @@ namespace ralvenia.module
             try
             {
                 String msg;
-                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null)
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     String idComment = Request.Form["hidCommentID"].ToString();
                     String newComment = Request.Form["txtNewComment"].ToString();

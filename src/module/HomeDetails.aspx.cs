@@ -60,7 +60,7 @@ namespace ralvenia.module
             }
             try
             {
-                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null)
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     string strCommentID = Request.Form["hidCommentID"].ToString();
                     string strComment = Request.Form["txtNewComment"].ToString();

@@ -57,11 +57,6 @@ public class KidHealInfoView : System.Web.UI.Page
                 {
                     _kidID = Request.QueryString["KidID"].ToString();
 
-                    if (Request.Form["hidKidInformationID"] != null && Request.Form["hidKidInformationID"].ToString() != "")
-                    {
-                        _kidHeal.DeleteKidHealInfo(Request.Form["hidKidInformationID"].ToString());
-                    }
-
                     Match CheckID = Regex.Match(_kidID, @"([0-9])$");
                     if (_kidID.ToString().Length > 6 || !CheckID.Success)
                     {
@@ -88,6 +83,11 @@ public class KidHealInfoView : System.Web.UI.Page
                      }
 
                     _checkValidKid = "true";    
+
+                    if (Request.Form["hidKidInformationID"] != null && Request.Form["hidKidInformationID"].ToString() != "" && _kidHeal.GetOneRecordKidHealthInformation(Request.Form["hidKidInformationID"].ToString())["KidID"].ToString() == _kidID)
+                    {
+                        _kidHeal.DeleteKidHealInfo(Request.Form["hidKidInformationID"].ToString());
+                    }
 
                       _totalHealNumber = _kidHeal.TotalHealOfOneKid(_kidID).GetValueOrDefault();
 
@@ -185,7 +185,7 @@ public class KidHealInfoView : System.Web.UI.Page
 	{
         try
         {
-            if (Request.QueryString["KidID"] != null && Request.QueryString["KidID"].ToString() != "")
+            if (_checkValidKid == "true" && Request.QueryString["KidID"] != null && Request.QueryString["KidID"].ToString() != "")
             {
                 _kidID = Request.QueryString["KidID"].ToString();
                 

@@ -19,7 +19,7 @@ namespace ralvenia.module
         /// <summary>
         /// Allow access to this kid page
         /// </summary>
-        protected static bool _checkValidKid;
+        protected bool _checkValidKid;
 
         /// <summary>
         /// Pagination
@@ -38,7 +38,7 @@ namespace ralvenia.module
             {
                 try
                 {
-                    if (Request.Form["hidWallIDDelete"] != null)
+                    if (Request.Form["hidWallIDDelete"] != null && _kidWall.CheckWallOwner(Session["memberID"].ToString(), Request.Form["hidWallIDDelete"].ToString()))
                     {
                         string deleteID = Request.Form["hidWallIDDelete"].ToString();
                         _kidWall.WallDelete(deleteID);
@@ -168,6 +168,10 @@ namespace ralvenia.module
 
         protected void btnWallSend_Click(object sender, EventArgs e)
         {
+            if (!_checkValidKid)
+            {
+                return;
+            }
             try
             {
                 bool addSuccess = _kidWall.KidWallCreate(Session["memberID"].ToString(), _kidID, txtWall.Text.TrimEnd());

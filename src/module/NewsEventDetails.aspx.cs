@@ -55,7 +55,7 @@ namespace ralvenia.module
             try
             {
                 
-                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null)
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     string commentID = Request.Form["hidCommentID"].ToString();
                     string commentContent = Request.Form["txtNewComment"].ToString();

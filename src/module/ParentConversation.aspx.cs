@@ -129,6 +129,10 @@ namespace ralvenia.module
         {
             try
             {
+                if (_parent.CheckParentAvailability(Session["memberID"].ToString()) != "2")
+                {
+                    return;
+                }
                 _conversation.ConversationCreate(ddlClass.SelectedValue, txtConversation.Text.Trim(),
                                             Session["memberID"].ToString());
                 txtConversation.Text = "";

@@ -54,7 +54,7 @@ namespace ralvenia.module
             try
             {
                 #region  sua comment
-                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] == "1")
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] == "1" && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     string x = Request.Form["hidCommentID"].ToString();
                     string y = Request.Form["txtNewComment"].ToString();

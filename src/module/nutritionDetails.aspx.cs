@@ -52,7 +52,7 @@ namespace ralvenia.module
             }
             try
             {
-                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null)
+                if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] != null && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
                     string idcomment = Request.Form["hidCommentID"].ToString();
                     string newContent = Request.Form["txtNewComment"].ToString();
