@@ -342,7 +342,7 @@ namespace ralvenia.AppCode
 
         internal void ResetDefaultPass(string memberID)
         {
-            string hashPass = _general.ComputeHash("ralvenia", new SHA256CryptoServiceProvider()); 
+            string hashPass = _general.ComputeHash(System.Configuration.ConfigurationManager.AppSettings["DefaultPassword"], new SHA256CryptoServiceProvider()); 
             SqlConnection connect = _connectData.GetConnect();
             SqlCommand cmd = new SqlCommand("update Member set pass = @pass where MemberID = @memberID", connect);
             cmd.Parameters.AddWithValue("@pass", hashPass);
@@ -358,7 +358,7 @@ namespace ralvenia.AppCode
         {
             try
             {
-                pass = _general.ComputeHash("ralvenia", new SHA256CryptoServiceProvider());
+                pass = _general.ComputeHash(System.Configuration.ConfigurationManager.AppSettings["DefaultPassword"], new SHA256CryptoServiceProvider());
                 SqlConnection connect = _connectData.GetConnect();
                 SqlCommand cmd = new SqlCommand("insert into Member(RoleID, MemberName, Pass, FullName, Sex, Birthday, [Address], Email, Phone) values(@roleID, @memberName, @pass, @fullname, @sex, @birthday, @address, @email, @phone)", connect);
 

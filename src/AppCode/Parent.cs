@@ -73,12 +73,18 @@ namespace ralvenia.AppCode
                 _cmd.Parameters.Add(param);
 
                 conn.Open();
-                _cmd.ExecuteNonQuery();
+                try
+                {
+                    _cmd.ExecuteNonQuery();
 
-                maxMemID = int.Parse(_cmd.Parameters["memMaxID"].Value.ToString());
+                    maxMemID = int.Parse(_cmd.Parameters["memMaxID"].Value.ToString());
 
-                _cmd.Dispose();
-                conn.Close();
+                    _cmd.Dispose();
+                }
+                finally
+                {
+                    conn.Close();
+                }
 
                 return maxMemID;
             }

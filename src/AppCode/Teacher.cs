@@ -204,10 +204,16 @@ namespace ralvenia.AppCode
 
                 //open connection and execute stored procedure
                 connect.Open();
-                cmd.ExecuteNonQuery();
-                memMaxID = int.Parse(cmd.Parameters["memMaxID"].Value.ToString());
-                cmd.Dispose();
-                connect.Close();
+                try
+                {
+                    cmd.ExecuteNonQuery();
+                    memMaxID = int.Parse(cmd.Parameters["memMaxID"].Value.ToString());
+                    cmd.Dispose();
+                }
+                finally
+                {
+                    connect.Close();
+                }
 
                 return memMaxID;
             }

@@ -42,7 +42,7 @@ namespace ralvenia.backend
                 {
                     string productID = Request.QueryString["productID"].ToString();
 
-                    Match _match = Regex.Match(productID, @"([0-9])$", RegexOptions.IgnoreCase);
+                    Match _match = Regex.Match(productID, @"^[0-9]+$", RegexOptions.IgnoreCase);
                     if ( productID.Length <= 4 && _match.Success )
                     {
                         try

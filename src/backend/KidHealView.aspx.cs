@@ -67,7 +67,7 @@ namespace ralvenia.backend
                             {
                                 _pageflag = Convert.ToInt16(strPage);
 
-                                if (_pageflag <= _totalPages)
+                                if (_pageflag > 0 && _pageflag <= _totalPages)
                                 {
                                     _currentbar = _general.Divide(_pageflag, 5);
                                     Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -100,11 +100,11 @@ namespace ralvenia.backend
                 // The pattern only requires the last character to be a digit, so the length limit
                 // of 4 keeps the value within Int16 range; other non-digit text still makes the
                 // conversion throw.
-                System.Text.RegularExpressions.Match NumberMatch = System.Text.RegularExpressions.Regex.Match(pageString, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Match NumberMatch = System.Text.RegularExpressions.Regex.Match(pageString, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 if (pageString.Length <= 4 && NumberMatch.Success)
                 {
                     _pageflag = Convert.ToInt16(pageString);
-                    if (_pageflag <= _totalPages)
+                    if (_pageflag > 0 && _pageflag <= _totalPages)
                     {
                         // The bar is stored in a cookie so the next/previous links (a=1 / a=-1)
                         // can move from it on the following request.

@@ -62,7 +62,7 @@ namespace ralvenia.module
                             Session["role"].ToString() == "7")
                         {
                             string request = Request.QueryString["b"];
-                            var numberRegexComment = System.Text.RegularExpressions.Regex.Match(request, @"([0-9])$",
+                            var numberRegexComment = System.Text.RegularExpressions.Regex.Match(request, @"^[0-9]+$",
                                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                             if (request.Length <= 4 && numberRegexComment.Success)
@@ -79,11 +79,11 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     string request = Request.QueryString["page"];
-                    var numberRegex = System.Text.RegularExpressions.Regex.Match(request, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    var numberRegex = System.Text.RegularExpressions.Regex.Match(request, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (request.Length <= 4 && numberRegex.Success)
                     {
                         _pageflag = Convert.ToInt16(request);
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5);
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -34,7 +34,7 @@ namespace ralvenia.module
             if (Request.QueryString["ProductID"] != null)
             {
                 chkStr = (String)Request.QueryString["ProductID"].ToString();
-                match = Regex.Match(chkStr, @"([0-9])$", RegexOptions.IgnoreCase);
+                match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (chkStr.Length <= 4 && match.Success)
                 {
                     _productID = Request.QueryString["ProductID"].ToString();
@@ -60,7 +60,7 @@ namespace ralvenia.module
                     if (Session["role"].ToString() == "1" || Session["role"].ToString() == "2" || Session["role"].ToString() == "5" || Session["role"].ToString() == "7")
                     {
                         String idComm = Request.QueryString["b"].ToString();
-                        Match matchComm = Regex.Match(idComm, @"([0-9])$", RegexOptions.IgnoreCase);
+                        Match matchComm = Regex.Match(idComm, @"^[0-9]+$", RegexOptions.IgnoreCase);
                         if (idComm.Length <= 4 && matchComm.Success)
                         {
                             _comment.CommentDelete(idComm);
@@ -73,12 +73,12 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     chkStr = (String)Request.QueryString["page"].ToString();
-                    match = Regex.Match(chkStr, @"([0-9])$", RegexOptions.IgnoreCase);
+                    match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                     if (chkStr.Length <= 4 && match.Success)
                     {
                         _pageflag = System.Convert.ToInt16(chkStr);
 
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5);
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -40,7 +40,7 @@ namespace ralvenia.module
                     {
                         _conversationID = Request.QueryString["ConversationID"].ToString();
                     }
-                    Match numeric = Regex.Match(_conversationID, @"([0-9])$");
+                    Match numeric = Regex.Match(_conversationID, @"^[0-9]+$");
                     if (_conversationID.Length <= 6 && numeric.Success)
                     {
                         if (Session["role"].ToString() == "3")
@@ -100,11 +100,11 @@ namespace ralvenia.module
                     if (Request.QueryString["page"] != null)
                     {
                         string getkey = Request.QueryString["page"].ToString();
-                        Match pageMatch = Regex.Match(getkey, @"([0-9])$", RegexOptions.IgnoreCase);
+                        Match pageMatch = Regex.Match(getkey, @"^[0-9]+$", RegexOptions.IgnoreCase);
                         if (getkey.Length <= 4 && pageMatch.Success)
                         {
                             _pageflag = Convert.ToInt16(getkey);
-                            if (_pageflag <= _totalPages)
+                            if (_pageflag > 0 && _pageflag <= _totalPages)
                             {
                                 _currentbar = _general.Divide(_pageflag, 5);
                                 Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -47,14 +47,14 @@ namespace ralvenia.module
             if (Request.QueryString["SubArticle"] != null)
             {
                 checkInt = Request.QueryString["SubArticle"].ToString();
-                Match match = Regex.Match(checkInt, @"([0-9])$", RegexOptions.IgnoreCase);
+                Match match = Regex.Match(checkInt, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (checkInt.Length <= 4 && match.Success)
                 /*cho su dung tu sub article*/
                 {
                     bool check = false;
                     try
                     {
-                        check = _articleType.checkArticleSuperior(checkInt, Session["Common_articleTypeID"].ToString());
+                        check = _articleType.checkArticleSuperior(checkInt, "1");
                     }
                     catch (Exception ex)
                     {
@@ -94,11 +94,11 @@ namespace ralvenia.module
                     if (Request.QueryString["page"] != null)
                     {
                         string _pageCheck = Request.QueryString["page"].ToString();
-                        Match pageMatch = Regex.Match(_pageCheck, @"([0-9])$", RegexOptions.IgnoreCase);
+                        Match pageMatch = Regex.Match(_pageCheck, @"^[0-9]+$", RegexOptions.IgnoreCase);
                         if (_pageCheck.Length <= 4 && pageMatch.Success)
                         {
                             _pageflag = Convert.ToInt16(_pageCheck);
-                            if (_pageflag <= _totalPages)
+                            if (_pageflag > 0 && _pageflag <= _totalPages)
                             {
                                 _currentbar = _general.Divide(_pageflag, 5);
                                 Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

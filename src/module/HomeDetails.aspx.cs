@@ -46,7 +46,7 @@ namespace ralvenia.module
             if (Request.QueryString["ArticleID"] != null && Request.QueryString["ArticleID"].ToString() != "")
             {
                 string strArticleID = Request.QueryString["ArticleID"].ToString();
-                Match mArticleID = Regex.Match(strArticleID, "([0-9])$", RegexOptions.IgnoreCase);
+                Match mArticleID = Regex.Match(strArticleID, "^[0-9]+$", RegexOptions.IgnoreCase);
                 if (strArticleID.Length <= 4 && mArticleID.Success)
                 {
                     _articleID = strArticleID;
@@ -73,7 +73,7 @@ namespace ralvenia.module
                     if (Session["role"].ToString() == "1" || Session["role"].ToString() == "2" || Session["role"].ToString() == "5" || Session["role"].ToString() == "7")
                     {
                         string commentID = Request.QueryString["b"].ToString();
-                        Match mCommentID = Regex.Match(commentID, "([0-9])$", RegexOptions.IgnoreCase);
+                        Match mCommentID = Regex.Match(commentID, "^[0-9]+$", RegexOptions.IgnoreCase);
                         if (commentID.Length <= 4 && mCommentID.Success)
                         {
                             _comment.CommentDelete(commentID);
@@ -102,13 +102,13 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     string strpageflag = Request.QueryString["page"].ToString();
-                    Match mArticleID = Regex.Match(strpageflag, "([0-9])$", RegexOptions.IgnoreCase);
+                    Match mArticleID = Regex.Match(strpageflag, "^[0-9]+$", RegexOptions.IgnoreCase);
                     if (strpageflag.Length <= 4 && mArticleID.Success)
                     {
 
                         _pageflag = System.Convert.ToInt16(strpageflag);
 
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5); //Lay dc so thanh hien tai
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

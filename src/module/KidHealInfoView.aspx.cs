@@ -57,7 +57,7 @@ public class KidHealInfoView : System.Web.UI.Page
                 {
                     _kidID = Request.QueryString["KidID"].ToString();
 
-                    Match CheckID = Regex.Match(_kidID, @"([0-9])$");
+                    Match CheckID = Regex.Match(_kidID, @"^[0-9]+$");
                     if (_kidID.ToString().Length > 6 || !CheckID.Success)
                     {
                         return;
@@ -99,7 +99,7 @@ public class KidHealInfoView : System.Web.UI.Page
                       if (Request.QueryString["pageH"] != null)
                       {
                         string typ = Request.QueryString["pageH"].ToString();
-                        Match CheckTyp = Regex.Match(typ, @"([0-9])$", RegexOptions.IgnoreCase);
+                        Match CheckTyp = Regex.Match(typ, @"^[0-9]+$", RegexOptions.IgnoreCase);
                         if (typ.Length <= 4 && CheckTyp.Success)
                         {
 

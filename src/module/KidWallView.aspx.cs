@@ -51,7 +51,7 @@ namespace ralvenia.module
 
                     if (_kidID != null && _kidID != "")
                     {
-                        System.Text.RegularExpressions.Match match2 = System.Text.RegularExpressions.Regex.Match(_kidID, @"([0-9])$");
+                        System.Text.RegularExpressions.Match match2 = System.Text.RegularExpressions.Regex.Match(_kidID, @"^[0-9]+$");
                         if (_kidID.Length > 6 || !match2.Success)
                         {
                             return;
@@ -81,13 +81,13 @@ namespace ralvenia.module
                         {
 
                             string strPage = Request.QueryString["page"].ToString();
-                            System.Text.RegularExpressions.Match match1 = System.Text.RegularExpressions.Regex.Match(strPage, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                            System.Text.RegularExpressions.Match match1 = System.Text.RegularExpressions.Regex.Match(strPage, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                             if (strPage.Length <= 4 && match1.Success)
                             {
                                 _pageflag = Convert.ToInt16(strPage);
 
-                                if (_pageflag <= _totalPages)
+                                if (_pageflag > 0 && _pageflag <= _totalPages)
                                 {
                                     _currentbar = _general.Divide(_pageflag, 5);
                                     Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

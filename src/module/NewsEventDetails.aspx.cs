@@ -39,7 +39,7 @@ namespace ralvenia.module
             if (Request.QueryString["ArticleID"] != null)
             {
                 string _check = Request.QueryString["ArticleID"].ToString();
-                System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(_check, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(_check, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                 if (_check.Length <= 4 && match.Success)
                 {
@@ -66,7 +66,7 @@ namespace ralvenia.module
                     if (Session["role"].ToString()=="1" || Session["role"].ToString() == "2" || Session["role"].ToString() == "5" || Session["role"].ToString() == "7")
                     {
                         string _delComment = Request.QueryString["b"].ToString();
-                        System.Text.RegularExpressions.Match delMatch = System.Text.RegularExpressions.Regex.Match(_delComment, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                        System.Text.RegularExpressions.Match delMatch = System.Text.RegularExpressions.Regex.Match(_delComment, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                         if (_delComment.Length <= 4 && delMatch.Success)
                         {                            
@@ -84,12 +84,12 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     string _pageCheck = Request.QueryString["page"].ToString();
-                    System.Text.RegularExpressions.Match pageMatch = System.Text.RegularExpressions.Regex.Match(_pageCheck, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    System.Text.RegularExpressions.Match pageMatch = System.Text.RegularExpressions.Regex.Match(_pageCheck, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
                     if (_pageCheck.Length <= 4 && pageMatch.Success)
                     {
                         _pageflag = Convert.ToInt16(_pageCheck);
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5);
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -50,12 +50,12 @@ namespace ralvenia.module
                         if (Request.QueryString["page"] != null)
                         {
                             string getkey = Request.QueryString["page"].ToString();
-                            Match numeric = Regex.Match(getkey, @"([0-9])$", RegexOptions.IgnoreCase);
+                            Match numeric = Regex.Match(getkey, @"^[0-9]+$", RegexOptions.IgnoreCase);
 
                             if (getkey.Length <= 4 && numeric.Success)
                             {
                                 _pageflag = Convert.ToInt16(Request.QueryString["page"]);
-                                if (_pageflag <= _totalPages)
+                                if (_pageflag > 0 && _pageflag <= _totalPages)
                                 {
                                     _currentbar = _general.Divide(_pageflag, 5);
                                     Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

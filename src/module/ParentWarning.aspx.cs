@@ -67,12 +67,12 @@ namespace ralvenia.module
                         if (Request.QueryString["page"] != null)//Lay page duoc click
                         {
                             string tmp = Request.QueryString["page"].ToString();
-                            Match m = Regex.Match(tmp, @"([0-9])$", RegexOptions.IgnoreCase);
+                            Match m = Regex.Match(tmp, @"^[0-9]+$", RegexOptions.IgnoreCase);
 
                             if (tmp.Length <= 4 && m.Success)
                             {
                                 _pageflag = Convert.ToInt16(tmp);
-                                if (_pageflag <= _totalPages)
+                                if (_pageflag > 0 && _pageflag <= _totalPages)
                                 {
                                     _currentbar = _general.Divide(_pageflag, 5);//Lay qua thanh bar ung voi page
                                     Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

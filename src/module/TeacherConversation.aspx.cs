@@ -48,13 +48,13 @@ public class TeacherConversation : System.Web.UI.Page
                 if (Request.QueryString["page"] != null)
                 {
                     string typ = Request.QueryString["page"].ToString();
-                    Match CheckTyp = Regex.Match(typ, @"([0-9])$", RegexOptions.IgnoreCase);
+                    Match CheckTyp = Regex.Match(typ, @"^[0-9]+$", RegexOptions.IgnoreCase);
 
                     if (typ.Length <= 4 && CheckTyp.Success)
                     {
                         
                         _pageflag = Convert.ToInt16(Request.QueryString["page"].ToString());
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5);
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();

@@ -33,11 +33,11 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     string IDgoto = Request.QueryString["page"].ToString();
-                    Match m = Regex.Match(IDgoto, @"([0-9])$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    Match m = Regex.Match(IDgoto, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (IDgoto.Length <= 4 && m.Success)
                     {
                         _pageflag = Convert.ToInt16(IDgoto);
-                        if (_pageflag <= _totalPages)
+                        if (_pageflag > 0 && _pageflag <= _totalPages)
                         {
                             _currentbar = _general.Divide(_pageflag, 5); //the so bar hien tai
                             Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
