@@ -190,6 +190,8 @@ namespace ralvenia.Tests
             Assert.Equal(HttpStatusCode.OK, b.PostFiles(upload, ("Filedata", "be-choi.jpg", Jpeg)).Status);
             b.PostFiles(upload, ("Filedata", "ghichu.txt", System.Text.Encoding.UTF8.GetBytes("ghi chú")));
             Assert.Equal(HttpStatusCode.NotFound, Status($"images/album/album-{id}/photo/ghichu.txt"));
+            b.PostFiles(upload, ("Filedata", "hong.jpg", System.Text.Encoding.UTF8.GetBytes("không phải ảnh")));
+            Assert.Equal(HttpStatusCode.NotFound, Status($"images/album/album-{id}/photo/hong.jpg"));
             Assert.Equal(HttpStatusCode.Forbidden, new Browser().PostFiles(upload, ("Filedata", "la.jpg", Jpeg)).Status);
 
             // what the uploader runs when done: the page's UploadComplete(), a postback of LinkButton1

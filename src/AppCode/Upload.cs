@@ -55,10 +55,16 @@ namespace ralvenia.AppCode
                     file.SaveAs(savedFileName);
 
                     //After saving
-                    var img = ImageMedia.Create(File.ReadAllBytes(savedFileName));
-
-                    //Delele file  nay
-                    if (File.Exists(savedFileName)) File.Delete(savedFileName);
+                    ImageMedia img;
+                    try
+                    {
+                        img = ImageMedia.Create(File.ReadAllBytes(savedFileName));
+                    }
+                    finally
+                    {
+                        //Delele file  nay, also when it is no picture
+                        if (File.Exists(savedFileName)) File.Delete(savedFileName);
+                    }
 
                     string file_extension = Path.GetExtension(file.FileName).ToLower().Trim();
                     Guid guit_photo = Guid.NewGuid();
