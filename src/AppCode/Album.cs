@@ -99,7 +99,7 @@ namespace ralvenia.AppCode
         }
         #endregion
 
-        public void UpdateAlbumThumbmail(string photo, string productID)
+        public void UpdateAlbumThumbnail(string photo, string productID)
         {
             SqlConnection conn = _connectData.GetConnect();
 

@@ -25,11 +25,11 @@ namespace ralvenia.AppCode
             return _connectData.GetDataTable(_getAllArticleTypeSql);
         }
        
-        public DataTable GetAllArticleType2()
+        public DataTable GetAllArticleTypeWithMenu()
         {
             return _connectData.GetDataTable("select * from ArticleType");
         }
-        public DataTable GetAllArticleType3()
+        public DataTable GetAllSubArticleType()
         {
             return _connectData.GetDataTable("select * from ArticleType where ArticleTypeID > 5");
         }

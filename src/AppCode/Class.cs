@@ -73,7 +73,7 @@ namespace ralvenia.AppCode
             return _connectData.GetDataTable(cmd).Rows[0];
         }
 
-        public bool UploadClass(string classID, string classCategoryID, string className, string classPosition)
+        public bool UpdateClass(string classID, string classCategoryID, string className, string classPosition)
         {
             try
             {
@@ -110,7 +110,7 @@ namespace ralvenia.AppCode
             return true;
         }
 
-        internal DataRow GetShoolInformation()
+        internal DataRow GetSchoolInformation()
         {
             //create query
             string sql = "select top(1) * from SchoolInformation";
@@ -121,7 +121,7 @@ namespace ralvenia.AppCode
             return _connectData.GetDataTable(cmd).Rows[0];
         }
 
-        internal bool EditShoolInformation(string name, string address, string email,
+        internal bool EditSchoolInformation(string name, string address, string email,
             string phone, string fax, string website)
         {
             try

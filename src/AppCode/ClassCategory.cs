@@ -10,10 +10,10 @@ namespace ralvenia.AppCode
         /// <summary>
         /// Reads every row and column of ClassCategory with no filter.
         /// </summary>
-        string _getAllCalssCategorySql = "select * from ClassCategory";
+        string _getAllClassCategorySql = "select * from ClassCategory";
 
         public DataTable GetAllClassCategory() {
-            return _connectData.GetDataTable(_getAllCalssCategorySql);
+            return _connectData.GetDataTable(_getAllClassCategorySql);
         }
 
        

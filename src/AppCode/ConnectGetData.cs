@@ -43,7 +43,7 @@ namespace ralvenia.AppCode
             return dt;
         }
         //**************HAM NON-EXCUTE SQL COMMAND***********************
-        public void ExcuteNonQuery(string sqlENQ)
+        public void ExecuteNonQuery(string sqlENQ)
         {
             SqlConnection cn = GetConnect();
             cn.Open();

@@ -71,7 +71,7 @@ namespace ralvenia.AppCode
         /// Returns true even when no row has that ID, because the affected row count is not
         /// checked.
         /// </summary>
-        public bool ContactDelete(string contacttID)
+        public bool ContactDelete(string contactID)
         {
             SqlConnection conn = _connectData.GetConnect();
 
@@ -81,7 +81,7 @@ namespace ralvenia.AppCode
                 string strSql = "delete from Contact  where ContactID = @ContactID";
 
                 SqlCommand cmd = new SqlCommand(strSql, conn);
-                cmd.Parameters.AddWithValue("@ContactID", contacttID);
+                cmd.Parameters.AddWithValue("@ContactID", contactID);
                 cmd.ExecuteNonQuery();
 
                 cmd.Dispose();
@@ -115,7 +115,7 @@ namespace ralvenia.AppCode
         /// <summary>
         /// Counts messages with IsAnswer = 0. The int cast matches the int that COUNT returns.
         /// </summary>
-        public int? TotalUnaswerOfContact()
+        public int? TotalUnanswerOfContact()
         {
             SqlConnection conn = _connectData.GetConnect();
             conn.Open();

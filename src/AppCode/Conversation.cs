@@ -202,10 +202,9 @@ namespace ralvenia.AppCode
         }
 
         /// <summary>
-        /// The number parameter is the day window, not a count. classID is a comma-separated list
-        /// of class IDs.
+        /// days is the day window. classID is a comma-separated list of class IDs.
         /// </summary>
-        public int? Count3DayNotice(string number, string classID)
+        public int? CountNoticeOfLastDays(string days, string classID)
         {
             SqlConnection _connect = _connectData.GetConnect();
             _connect.Open();
@@ -213,7 +212,7 @@ namespace ralvenia.AppCode
             // The command text is filled in after the loop, because the IN list depends on how
             // many IDs were passed.
             SqlCommand _cmd = new SqlCommand("", _connect);
-            _cmd.Parameters.AddWithValue("@Number", number);
+            _cmd.Parameters.AddWithValue("@Number", days);
             // Each entry is trimmed of spaces and single quotes and bound as its own parameter.
             // For example, "'3', '5'" becomes @ClassID0 = 3 and @ClassID1 = 5. An empty classID
             // still splits into one empty entry, so the IN list is never empty.

@@ -19,20 +19,20 @@ namespace ralvenia.AppCode
             _connectData = new ConnectGetData();
         }
 
-        public string ConvertDate_1(string strDate)
+        public string ConvertDateToDayFirst(string strDate)
         {            
-            return DateTime.Parse(strDate).ToString("dd/MM/yyyy").ToString();
+            return DateTime.Parse(strDate).ToString("dd/MM/yyyy");
         }
-        public string ConvertDate_1B(string strDate)
+        public string ConvertDateTimeToDayFirst(string strDate)
         {
-            return DateTime.Parse(strDate).ToString("dd/MM/yyyy HH:mm:ss").ToString();
+            return DateTime.Parse(strDate).ToString("dd/MM/yyyy HH:mm:ss");
         }
-        public string ConvertDate_1C(string strDate)
+        public string ConvertDateTimeToDayFirstAmPm(string strDate)
         {
-            return DateTime.Parse(strDate).ToString("dd/MM/yyyy HH:mm tt").ToString();
+            return DateTime.Parse(strDate).ToString("dd/MM/yyyy HH:mm tt");
         }
 
-        public string ConvertDate_2(string strDate)
+        public string ConvertDateToMonthFirst(string strDate)
         {
             if (strDate != null && strDate != "")
             {

@@ -214,7 +214,7 @@ namespace ralvenia.AppCode
 
         /// <summary>
         /// chosenKidList is comma-separated. Each ID is trimmed of spaces and quotes and bound
-        /// separately, as in Count3DayNotice.
+        /// separately, as in CountNoticeOfLastDays.
         /// </summary>
         internal void KidChangeClass(string classID, string chosenKidList)
         {

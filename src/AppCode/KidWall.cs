@@ -55,9 +55,9 @@ namespace ralvenia.AppCode
 
          internal DataTable GetKidWall(string kidID)
          {
-             SqlConnection _coonect = _connectData.GetConnect();
+             SqlConnection _connect = _connectData.GetConnect();
              string _sql = "select * from KidWallView where KidID = @kidID";
-             SqlCommand _cmd = new SqlCommand(_sql, _coonect);
+             SqlCommand _cmd = new SqlCommand(_sql, _connect);
              _cmd.Parameters.AddWithValue("@kidID", kidID);
              // Rows come from KidWallView in server order, because there is no ORDER BY. Use
              // GetWallPaged for newest-first order.
@@ -66,9 +66,9 @@ namespace ralvenia.AppCode
 
          internal DataRow GetOneRecordOfKidWall(string kidWallID)
          {
-             SqlConnection _coonect = _connectData.GetConnect();
+             SqlConnection _connect = _connectData.GetConnect();
              string _sql = "select * from KidWall where KidWallID = @kidWallID";
-             SqlCommand _cmd = new SqlCommand(_sql, _coonect);
+             SqlCommand _cmd = new SqlCommand(_sql, _connect);
              _cmd.Parameters.AddWithValue("@kidWallID", kidWallID);
              // An unknown kidWallID produces an empty table, and Rows[0] then throws instead of
              // returning null.

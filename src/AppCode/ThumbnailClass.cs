@@ -321,7 +321,7 @@ namespace ralvenia.AppCode
             }   
             return str;  
         }
-        public string UploadImage2(FileUpload fileUp, string fullImagePath, string imageName, int imageHeight, int imageWidth, string oldImage)
+        public string UploadResizedImage(FileUpload fileUp, string fullImagePath, string imageName, int imageHeight, int imageWidth, string oldImage)
         {
             string extension = "";
             string productImagePath = "";

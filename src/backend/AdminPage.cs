@@ -131,7 +131,7 @@ namespace ralvenia.backend
 
                     if (fulAvatar.FileName != "" && fulAvatar.FileName != null)
                     {
-                        strFileName = _thumbnailClass.UploadImage2(fulAvatar, this.Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", strFileName, 128, 128, Session["avatar"].ToString());
+                        strFileName = _thumbnailClass.UploadResizedImage(fulAvatar, this.Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", strFileName, 128, 128, Session["avatar"].ToString());
                         if (strFileName == "")
                         {
                             lblNotice.Visible = true;

@@ -48,7 +48,7 @@ public class AlbumCreate : System.Web.UI.Page
             {
                 _album.CreateAlbumFolder(_albumID.ToString(), path);
                 string thum = UploadImage(_albumID.ToString());
-                _album.UpdateAlbumThumbmail(thum.Trim(), _albumID.ToString());
+                _album.UpdateAlbumThumbnail(thum.Trim(), _albumID.ToString());
                 txtTitleName.Text = "";
                 txtDescription.Text = "";
                 lblNotice.Text = "Tạo Album thành công";

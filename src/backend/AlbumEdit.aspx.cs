@@ -100,7 +100,7 @@ namespace ralvenia.backend
 
                         ThumbnailClass _tnc = new ThumbnailClass();
                         string _fileNameSourceCreated = _tnc.UploadImage(fulPhoto, _folder, _titleOnly, _fileNameReal, _productID);
-                        _album.UpdateAlbumThumbmail(_fileNameSourceCreated, _productID);
+                        _album.UpdateAlbumThumbnail(_fileNameSourceCreated, _productID);
                         // hien thi len hình anh
                         imgAlbum.ImageUrl = "../images/album/album-" + _productID + "/" + _fileNameSourceCreated;
                     }

@@ -51,7 +51,7 @@ namespace ralvenia.backend
                     if (!IsPostBack)
                     {
                         // Lấy dữ liệu từ bảng ArticleType
-                        DataTable DtbProductType = _articleType.GetAllArticleType2();
+                        DataTable DtbProductType = _articleType.GetAllArticleTypeWithMenu();
                         ddlArticleType.DataSource = DtbProductType;
                         ddlArticleType.DataTextField = "ArticleTypeName";
                         ddlArticleType.DataValueField = "ArticleTypeID";
@@ -142,7 +142,7 @@ namespace ralvenia.backend
                 _productID = hid_ArticleID.Value;
 
                 // Lấy dữ liệu từ bảng ArticleType
-                DataTable DtbProductType = _articleType.GetAllArticleType2();
+                DataTable DtbProductType = _articleType.GetAllArticleTypeWithMenu();
                 ddlArticleType.DataSource = DtbProductType;
                 ddlArticleType.DataTextField = "ArticleTypeName";
                 ddlArticleType.DataValueField = "ArticleTypeID";

@@ -68,7 +68,7 @@ namespace ralvenia.backend
                 {
                     if (!IsPostBack)
                     {
-                        DataTable t = _articleType.GetAllArticleType2();
+                        DataTable t = _articleType.GetAllArticleTypeWithMenu();
                         ddlArticleType.DataSource = t;
                         ddlArticleType.DataTextField = "ArticleTypeName";
                         ddlArticleType.DataValueField = "ArticleTypeID";

@@ -56,7 +56,7 @@ namespace ralvenia.backend
                         ddlArticleTypeSuperior.Items.Insert(4, new System.Web.UI.WebControls.ListItem("Giảng dạy", "4"));
                         ddlArticleTypeSuperior.Items.Insert(5, new System.Web.UI.WebControls.ListItem("Tin tức tháng", "5"));
 
-                        DataTable dtParent = _articleType.GetAllArticleType3();
+                        DataTable dtParent = _articleType.GetAllSubArticleType();
                         ddlArticleTypeSub.DataSource = dtParent;
                         ddlArticleTypeSub.DataTextField = "ArticleTypeName";
                         ddlArticleTypeSub.DataValueField = "ArticleTypeID";
@@ -74,7 +74,7 @@ namespace ralvenia.backend
                     }
                     // Read on every request, including postbacks, so the table reflects deletes
                     // above.
-                    _dt = _articleType.GetAllArticleType2();
+                    _dt = _articleType.GetAllArticleTypeWithMenu();
                 }
                 catch (Exception ex) { Console.WriteLine(ex.Message); Response.Redirect("AdminError.aspx"); }
             }

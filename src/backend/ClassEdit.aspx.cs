@@ -86,7 +86,7 @@ namespace ralvenia.backend
                 if (Request.QueryString["hidClassID"] != null)
                 {
                     _notice = "";
-                    bool b = _class.UploadClass(Request.QueryString["hidClassID"].ToString(), ddlClassCategory.SelectedValue.ToString(), txtClassName.Text.Trim(),txtClassPosition.Text.Trim());
+                    bool b = _class.UpdateClass(Request.QueryString["hidClassID"].ToString(), ddlClassCategory.SelectedValue.ToString(), txtClassName.Text.Trim(),txtClassPosition.Text.Trim());
                     // load the msg
                     if (b == true)
                     {

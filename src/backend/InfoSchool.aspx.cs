@@ -42,7 +42,7 @@ namespace ralvenia.backend
 
         private void LoadShoolInformation()
         {
-            DataRow row = _school.GetShoolInformation();
+            DataRow row = _school.GetSchoolInformation();
             txtSchoolName.Text = row["Name"].ToString();
             txtAddress.Text = row["Address"].ToString();
             txtEmail.Text = row["Email"].ToString();
@@ -67,7 +67,7 @@ namespace ralvenia.backend
                     lblNotice.Text = "Địa chỉ trường không được để trống.";
                     return;
                 }
-                Boolean result = _school.EditShoolInformation(txtSchoolName.Text.Trim(), txtAddress.Text.Trim(), txtEmail.Text.Trim(),txtPhone.Text.Trim(), txtFax.Text.Trim(), txtWebsite.Text.Trim());
+                Boolean result = _school.EditSchoolInformation(txtSchoolName.Text.Trim(), txtAddress.Text.Trim(), txtEmail.Text.Trim(),txtPhone.Text.Trim(), txtFax.Text.Trim(), txtWebsite.Text.Trim());
                 if (result)
                 {
                     lblNotice.Visible = true;

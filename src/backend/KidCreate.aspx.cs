@@ -101,7 +101,7 @@ namespace ralvenia.backend
                             
                             // An empty result means the upload failed; the kid record stays
                             // created without an avatar.
-                            fileName = _thumbnailClass.UploadImage2(fulKidAvatar, Request.PhysicalApplicationPath + "images/avatar/kid/", fileName, 128, 128,"");
+                            fileName = _thumbnailClass.UploadResizedImage(fulKidAvatar, Request.PhysicalApplicationPath + "images/avatar/kid/", fileName, 128, 128,"");
                             if (fileName == "")
                             {
                                 lblNotice.Visible = true;

@@ -155,7 +155,7 @@ namespace ralvenia.backend
                             return;
                         }
 
-                        _avatar = _thumbnailClass.UploadImage2(fulKidAvatar, Request.PhysicalApplicationPath + "images/avatar/kid/", _avatar, 128, 128, _kidAvatar);
+                        _avatar = _thumbnailClass.UploadResizedImage(fulKidAvatar, Request.PhysicalApplicationPath + "images/avatar/kid/", _avatar, 128, 128, _kidAvatar);
                         if (_avatar == "")
                         {
                             lblNoticeKidEdit.Visible = true;

@@ -80,7 +80,7 @@ namespace ralvenia.backend
 
                         // The avatar is resized to 128x128 and the record is updated only if the
                         // upload succeeded; the parent stays created either way.
-                        p_avatar = _thumbnailClass.UploadImage2(fulParentAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", p_avatar, 128, 128, "");
+                        p_avatar = _thumbnailClass.UploadResizedImage(fulParentAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", p_avatar, 128, 128, "");
 
                         if (p_avatar == "")
                         {

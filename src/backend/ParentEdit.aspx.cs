@@ -103,7 +103,7 @@ namespace ralvenia.backend
                             lblParentNotice.Text = "Dung lượng hình ảnh phải dưới 6MB.";
                             return;
                         }
-                        _fileName = _thumbnailClass.UploadImage2(fulParentAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", _fileName, 128, 128, _parentAvatar);
+                        _fileName = _thumbnailClass.UploadResizedImage(fulParentAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", _fileName, 128, 128, _parentAvatar);
                         if (_fileName == "")
                         {
                             lblParentNotice.Visible = true;

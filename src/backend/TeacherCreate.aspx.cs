@@ -83,7 +83,7 @@ namespace ralvenia.backend
 
                         // The empty last argument is where ChangeAvatar passes the current avatar.
                         // A new teacher has none.
-                        _avatar = _thumbnailClass.UploadImage2(fulTeacherAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", _avatar, 128, 128, "");
+                        _avatar = _thumbnailClass.UploadResizedImage(fulTeacherAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", _avatar, 128, 128, "");
                         // A failed upload does not undo the insert. The teacher stays created
                         // without an avatar.
                         if (_avatar == "")

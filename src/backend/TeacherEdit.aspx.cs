@@ -124,7 +124,7 @@ namespace ralvenia.backend
                             return;
                         }
                         //Check file with format is image (jpg,jpeg,gif,png,bmp,tiff)
-                        avatarName = _thumbnailClass.UploadImage2(fulTeacherAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", avatarName, 128, 128, _teacherAvatar);
+                        avatarName = _thumbnailClass.UploadResizedImage(fulTeacherAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", avatarName, 128, 128, _teacherAvatar);
                         if (avatarName == "")
                         {
                             lblTeacherEditNotice.Visible = true;

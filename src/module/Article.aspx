@@ -5,7 +5,7 @@
     <h3>Bài viết dinh dưỡng</h3>
     <ul class="article-list">
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { %>
-        <li><a href="ArticleDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDate_1(r["PostDate"].ToString()) %>)
+        <li><a href="ArticleDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDateToDayFirst(r["PostDate"].ToString()) %>)
             - <%= r["ViewNumber"] %> lượt xem - <%= _comment.TotalCommentOfOneProduct(r["ProductID"].ToString()) %> bình luận</li>
         <% } %>
     </ul>

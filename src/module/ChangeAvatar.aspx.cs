@@ -76,8 +76,8 @@ namespace ralvenia.module
                         return;
                     }
 
-                    _avatarUpload = _thumbnailClass.UploadImage2(fulAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", _avatarUpload, 128, 128, Session["avatar"].ToString());
-                    // An empty string back from UploadImage2 is treated as a failed upload.
+                    _avatarUpload = _thumbnailClass.UploadResizedImage(fulAvatar, Request.PhysicalApplicationPath + "images/avatar/teacher_parents/", _avatarUpload, 128, 128, Session["avatar"].ToString());
+                    // An empty string back from UploadResizedImage is treated as a failed upload.
                     if (_avatarUpload == "")
                     {
                         lblNotice.Visible = true;

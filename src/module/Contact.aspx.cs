@@ -58,7 +58,7 @@ namespace ralvenia.module
 
         private void LoadShoolInformation()
         {
-            DataRow drrDetails = _school.GetShoolInformation();
+            DataRow drrDetails = _school.GetSchoolInformation();
             lblShoolName.Text = drrDetails["Name"].ToString();
             lblAddress.Text = drrDetails["Address"].ToString();
             lblEmail.Text = drrDetails["Email"].ToString();

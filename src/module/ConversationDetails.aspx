@@ -7,11 +7,11 @@
     <div class="conversation">
         <h3><%: _dtrConversation["Topic"] %></h3>
         <p><a href="ProfileInfo.aspx?MemberID=<%= _dtrConversation["OwnerID"] %>"><%: _dtrConversation["FullName"] %></a> - Lớp <%: _dtrConversation["ClassName"] %>
-            (<%= _general.ConvertDate_1B(_dtrConversation["CreateDate"].ToString()) %>)</p>
+            (<%= _general.ConvertDateTimeToDayFirst(_dtrConversation["CreateDate"].ToString()) %>)</p>
     </div>
     <ul class="message-list">
         <% if (_dtMessage != null) foreach (System.Data.DataRow r in _dtMessage.Rows) { %>
-        <li><a href="ProfileInfo.aspx?MemberID=<%= r["MemberIDSend"] %>"><%: r["FullName"] %></a> (<%= _general.ConvertDate_1B(r["SendDate"].ToString()) %>)
+        <li><a href="ProfileInfo.aspx?MemberID=<%= r["MemberIDSend"] %>"><%: r["FullName"] %></a> (<%= _general.ConvertDateTimeToDayFirst(r["SendDate"].ToString()) %>)
             <div class="message-content"><%: r["MessageContent"] %></div>
             <% if (r["MemberIDSend"].ToString() == Session["memberID"].ToString()) { %>
             <a href="#" onclick="showhide('edit-<%= r["MessageID"] %>'); return false;">Sửa</a>

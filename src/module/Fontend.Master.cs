@@ -40,7 +40,7 @@ namespace ralvenia.module
                 _dtVideo = _videoClip.GetSomeVideo("5");
                 _dttLink = _link.GetAllShareLink();
                 _dttArticleSubType = _article.GetArticleSubType(this.Session["Common_articleTypeID"].ToString());
-                _dtrSchoolInfo = _school.GetShoolInformation();
+                _dtrSchoolInfo = _school.GetSchoolInformation();
                 _onlineUsers = this.Application["OnlineUsers"].ToString();
                 _hits = this.Application["Hits"].ToString();
             }

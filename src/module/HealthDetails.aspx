@@ -6,7 +6,7 @@
     <% if (_dt != null && _dt.Rows.Count > 0) { System.Data.DataRow d = _dt.Rows[0]; %>
     <div class="article">
         <h3><%: d["Title"] %></h3>
-        <p class="info">Ngày đăng: <%= _general.ConvertDate_1(d["PostDate"].ToString()) %> - Lượt xem: <span id="views"><%= d["ViewNumber"] %></span></p>
+        <p class="info">Ngày đăng: <%= _general.ConvertDateToDayFirst(d["PostDate"].ToString()) %> - Lượt xem: <span id="views"><%= d["ViewNumber"] %></span></p>
         <% if (d["Photo"].ToString() != "") { %><img src="../images/article/<%: d["Photo"] %>" alt="" /><% } %>
         <p class="introduce"><b><%: d["Introduce"] %></b></p>
         <div class="content"><%= d["Content"] %></div>
@@ -23,7 +23,7 @@
     <h4>Bài viết khác</h4>
     <ul class="related">
         <% foreach (System.Data.DataRow r in _dtLink.Rows) { %>
-        <li><a href="HealthDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDate_1(r["PostDate"].ToString()) %>)</li>
+        <li><a href="HealthDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDateToDayFirst(r["PostDate"].ToString()) %>)</li>
         <% } %>
     </ul>
     <% } %>

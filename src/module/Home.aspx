@@ -14,7 +14,7 @@
     <% if (_currentSubArticleID != "" && _dt != null) { %>
     <ul class="article-list">
         <% foreach (System.Data.DataRow r in _dt.Rows) { %>
-        <li><a href="HomeDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDate_1(r["PostDate"].ToString()) %>)</li>
+        <li><a href="HomeDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDateToDayFirst(r["PostDate"].ToString()) %>)</li>
         <% } %>
     </ul>
     <div class="pager">

@@ -24,7 +24,7 @@
     <table class="heal">
         <tr><th>Ngày</th><th>Cân nặng</th><th>Ghi chú</th><th>Chiều cao</th><th>Ghi chú</th><th>Kết luận</th><th></th></tr>
         <% foreach (System.Data.DataRow r in _dttKidHeal.Rows) { %>
-        <tr><td><%= _general.ConvertDate_1(r["CreateDate"].ToString()) %></td><td><%: r["KidWeight"] %></td><td><%: r["WeightNotice"] %></td>
+        <tr><td><%= _general.ConvertDateToDayFirst(r["CreateDate"].ToString()) %></td><td><%: r["KidWeight"] %></td><td><%: r["WeightNotice"] %></td>
             <td><%: r["KidHeight"] %></td><td><%: r["HeightNotice"] %></td><td><%: r["Result"] %></td>
             <td><% if (teacher) { %><form method="post" action="KidHealInfoView.aspx?KidID=<%: _kidID %>"><input type="hidden" name="hidKidInformationID" value="<%= r["KidInformationID"] %>" /><input type="submit" value="Xóa" onclick="return confirm('Xóa thông tin này?');" /></form><% } %></td></tr>
         <% } %>

@@ -14,7 +14,7 @@
     <% } %>
     <ul class="wall">
         <% foreach (System.Data.DataRow r in _dtWall.Rows) { %>
-        <li><a href="ProfileInfo.aspx?MemberID=<%= r["TeacherID"] %>"><%: r["FullName"] %></a> (<%= _general.ConvertDate_1B(r["CreateDate"].ToString()) %>)
+        <li><a href="ProfileInfo.aspx?MemberID=<%= r["TeacherID"] %>"><%: r["FullName"] %></a> (<%= _general.ConvertDateTimeToDayFirst(r["CreateDate"].ToString()) %>)
             <div class="wall-content"><%: r["Content"] %></div>
             <% if (teacher && r["TeacherID"].ToString() == Session["memberID"].ToString()) { %>
             <form method="post" action="KidWallView.aspx?KidID=<%: _kidID %>"><input type="hidden" name="hidWallIDDelete" value="<%= r["KidWallID"] %>" /><input type="submit" value="Xóa" onclick="return confirm('Xóa bài này?');" /></form>

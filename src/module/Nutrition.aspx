@@ -5,7 +5,7 @@
     <% string list = _currentSubArticleID == "3" ? "Nutrition.aspx?" : "Nutrition.aspx?SubArticle=" + _currentSubArticleID + "&amp;"; %>
     <ul class="article-list">
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { %>
-        <li><a href="NutritionDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDate_1(r["PostDate"].ToString()) %>)
+        <li><a href="NutritionDetails.aspx?ArticleID=<%= r["ProductID"] %>"><%: r["Title"] %></a> (<%= _general.ConvertDateToDayFirst(r["PostDate"].ToString()) %>)
             - <%= _comment.TotalCommentOfOneProduct(r["ProductID"].ToString()) %> bình luận
             <p><%: r["Introduce"] %></p></li>
         <% } %>

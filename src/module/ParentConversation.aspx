@@ -15,7 +15,7 @@
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { bool unread = r["IsReadOwner"].ToString() != "True"; %>
         <tr<%= unread ? " class=\"unread\"" : "" %>><td><a href="ConversationDetails.aspx?ConversationID=<%= r["ConversationID"] %>"><%: r["Topic"] %></a><% if (unread) { %> <b>(có trả lời mới)</b><% } %></td>
             <td><%: r["ClassName"] %></td>
-            <td><%= _general.ConvertDate_1B(r["CreateDate"].ToString()) %></td></tr>
+            <td><%= _general.ConvertDateTimeToDayFirst(r["CreateDate"].ToString()) %></td></tr>
         <% } %>
     </table>
     <div class="pager">

@@ -5,7 +5,7 @@
     <h3>Thông báo của lớp<% if (_dtClass != null) foreach (System.Data.DataRow c in _dtClass.Rows) { %> <%: c["ClassName"] %><% } %></h3>
     <ul class="notice-list">
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { %>
-        <li><%: r["ClassName"] %> - <%: r["FullName"] %> (<%= _general.ConvertDate_1B(r["CreateDate"].ToString()) %>)
+        <li><%: r["ClassName"] %> - <%: r["FullName"] %> (<%= _general.ConvertDateTimeToDayFirst(r["CreateDate"].ToString()) %>)
             <div class="notice-content"><%= r["NoticeContent"] %></div></li>
         <% } %>
     </ul>

@@ -8,7 +8,7 @@
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { bool unread = r["IsReadClass"].ToString() != "True"; %>
         <tr<%= unread ? " class=\"unread\"" : "" %>><td><a href="ConversationDetails.aspx?ConversationID=<%= r["ConversationID"] %>"><%: r["Topic"] %></a><% if (unread) { %> <b>(chưa đọc)</b><% } %></td>
             <td><a href="ProfileInfo.aspx?MemberID=<%= r["OwnerID"] %>"><%: r["FullName"] %></a></td>
-            <td><%= _general.ConvertDate_1B(r["CreateDate"].ToString()) %></td></tr>
+            <td><%= _general.ConvertDateTimeToDayFirst(r["CreateDate"].ToString()) %></td></tr>
         <% } %>
     </table>
     <div class="pager">

@@ -12,7 +12,7 @@
     <h4><asp:Label ID="Label27" runat="server" Text="Các thông báo đã gửi"></asp:Label><asp:Label ID="Label22" runat="server" Text=""></asp:Label></h4>
     <ul class="notice-list">
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { %>
-        <li><%: r["FullName"] %> (<%= _general.ConvertDate_1B(r["CreateDate"].ToString()) %>)
+        <li><%: r["FullName"] %> (<%= _general.ConvertDateTimeToDayFirst(r["CreateDate"].ToString()) %>)
             <% if (r["TeacherID"].ToString() == Session["memberID"].ToString()) { %><a href="TeacherWarning.aspx?NoticeIDDelete=<%= r["NoticeID"] %>" onclick="return confirm('Xóa thông báo này?');">Xóa</a><% } %>
             <div class="notice-content"><%= r["NoticeContent"] %></div></li>
         <% } %>
