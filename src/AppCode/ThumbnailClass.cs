@@ -19,19 +19,11 @@ namespace ralvenia.AppCode
 
         public string UploadImage(FileUpload fileUpload, string FilePath, String seoId, String seoName, int size, bool saveSource, bool thumbnail)
         {
-            // Chuẩn hóa tên theo seoName va seoId
-
-            String imgFileName = seoName;
-
-            // The name is cleaned the same way as the id, but only the id is used in the file
-            // names below.
-            imgFileName = standardImageName(filter(imgFileName));
-
-            String imgId = seoId;
+            // Chuẩn hóa tên theo seoId
 
             // Accents are folded by filter before standardImageName runs, so "Bé Ân" becomes
             // "be-an".
-            imgId = standardImageName(filter(imgId));
+            String imgId = standardImageName(filter(seoId));
 
             System.Drawing.Image fullimage = System.Drawing.Image.FromStream(fileUpload.PostedFile.InputStream);
 
@@ -40,11 +32,10 @@ namespace ralvenia.AppCode
             String filepath = "";
 
 
-            string imgIdtmp1 = imgId;
             // Ids are cut to 70 characters; two ids sharing the same first 70 characters map to
             // the same file and overwrite each other.
-            imgIdtmp1 = imgIdtmp1.Length > 70 ? imgIdtmp1.Substring(0, 70) : imgIdtmp1;
-            filepath = FilePath + imgIdtmp1 + fileExtension;
+            string shortImgId = imgId.Length > 70 ? imgId.Substring(0, 70) : imgId;
+            filepath = FilePath + shortImgId + fileExtension;
 
             //Save to Source
             if (saveSource)
@@ -61,21 +52,21 @@ namespace ralvenia.AppCode
             if (thumbnail)
             {
                 //Phan de lay width va height
-                float TW_width = fullimage.PhysicalDimension.Width;
-                float TW_height = fullimage.PhysicalDimension.Height;
+                float width = fullimage.PhysicalDimension.Width;
+                float height = fullimage.PhysicalDimension.Height;
 
                 int normalSize = 250;
 
                 float sizemin = 0;
                 // The shorter side decides the scale, so the thumbnail's shorter side becomes
                 // normalSize and the aspect ratio is kept.
-                if (TW_height < TW_width)
+                if (height < width)
                 {
-                    sizemin = TW_height;
+                    sizemin = height;
                 }
                 else
                 {
-                    sizemin = TW_width;
+                    sizemin = width;
                 }
                 
                 float factor = 0;
@@ -93,30 +84,26 @@ namespace ralvenia.AppCode
                     factor = normalSize / sizemin;
                 }
 
-                float imgWidth = TW_width * factor;
-                float imgHeight = TW_height * factor;
+                float imgWidth = width * factor;
+                float imgHeight = height * factor;
 
-                System.Drawing.Image.GetThumbnailImageAbort dummyAb = new System.Drawing.Image.GetThumbnailImageAbort(() => false);
+                System.Drawing.Image.GetThumbnailImageAbort abort = new System.Drawing.Image.GetThumbnailImageAbort(() => false);
                 // The abort callback is required by GetThumbnailImage; returning false never stops
                 // it.
-                System.Drawing.Image thumbnail1 = fullimage.GetThumbnailImage((int)imgWidth, (int)imgHeight, dummyAb, IntPtr.Zero);
+                System.Drawing.Image thumbnailImage = fullimage.GetThumbnailImage((int)imgWidth, (int)imgHeight, abort, IntPtr.Zero);
                 string thumbFolder = FilePath + "thumbnail/";
 
-                string imgIdtmp2 = imgId;
-
-                imgIdtmp2 = imgIdtmp2.Length > 70 ? imgIdtmp2.Substring(0, 70) : imgIdtmp2;
-
-                filepath = thumbFolder + imgIdtmp2 + fileExtension;
+                filepath = thumbFolder + shortImgId + fileExtension;
                 if (System.IO.File.Exists(filepath))
                     System.IO.File.Delete(filepath);
-                thumbnail1.Save(filepath);
-                thumbnail1.Dispose();
+                thumbnailImage.Save(filepath);
+                thumbnailImage.Dispose();
             }
             fullimage.Dispose();
 
             // Only the file name and extension are returned, without the folder, so callers store
             // a name relative to FilePath.
-            return imgIdtmp1 + fileExtension;
+            return shortImgId + fileExtension;
         }
 
         /// <summary>
@@ -127,37 +114,29 @@ namespace ralvenia.AppCode
         {
             _album.CreateAlbumFolder(productID, FilePath);
 
-
-            string imgFileName = seoName;
-
-            imgFileName = standardImageName(filter(imgFileName));
-
-            string imgId = seoId;
-
-            imgId = standardImageName(filter(imgId));
+            string imgId = standardImageName(filter(seoId));
 
             System.Drawing.Image fullimage = System.Drawing.Image.FromStream(fileUpload.PostedFile.InputStream);
 
             string fileExtension = System.IO.Path.GetExtension(fileUpload.FileName).ToLower().Trim();
 
-            string imgIdtmp = imgId;
-            imgIdtmp = imgIdtmp.Length > 70 ? imgIdtmp.Substring(0, 70) : imgIdtmp;
+            string shortImgId = imgId.Length > 70 ? imgId.Substring(0, 70) : imgId;
 
             //Phan de lay width va height
-            float TW_width = fullimage.PhysicalDimension.Width;
-            float TW_height = fullimage.PhysicalDimension.Height;
+            float width = fullimage.PhysicalDimension.Width;
+            float height = fullimage.PhysicalDimension.Height;
 
             int normalSize = 150;
 
             float sizemin = 0;
             
-            if (TW_height < TW_width)
+            if (height < width)
             {
-                sizemin = TW_height;
+                sizemin = height;
             }
             else
             {
-                sizemin = TW_width;
+                sizemin = width;
             }
             
             float factor = 0;
@@ -171,24 +150,24 @@ namespace ralvenia.AppCode
                 factor = normalSize / sizemin;
             }
 
-            float imgWidth = TW_width * factor;
-            float imgHeight = TW_height * factor;
+            float imgWidth = width * factor;
+            float imgHeight = height * factor;
 
-            System.Drawing.Image.GetThumbnailImageAbort dummyAb = new System.Drawing.Image.GetThumbnailImageAbort(() => false);
-            System.Drawing.Image thumbnail1 = fullimage.GetThumbnailImage((int)imgWidth, (int)imgHeight, dummyAb, IntPtr.Zero);
+            System.Drawing.Image.GetThumbnailImageAbort abort = new System.Drawing.Image.GetThumbnailImageAbort(() => false);
+            System.Drawing.Image thumbnailImage = fullimage.GetThumbnailImage((int)imgWidth, (int)imgHeight, abort, IntPtr.Zero);
 
             // The path is built by hand and must match the "album-" + productID name used in
             // CreateAlbumFolder.
             string pathAlbum = FilePath + "album-" + productID + "/";
-            string filepath = pathAlbum + imgIdtmp + fileExtension;
+            string filepath = pathAlbum + shortImgId + fileExtension;
 
             if (System.IO.File.Exists(filepath))
                 System.IO.File.Delete(filepath);
-            thumbnail1.Save(filepath);
-            thumbnail1.Dispose();
+            thumbnailImage.Save(filepath);
+            thumbnailImage.Dispose();
             fullimage.Dispose();
 
-            return imgIdtmp + fileExtension;
+            return shortImgId + fileExtension;
         }
 
         /// <summary>
@@ -197,16 +176,9 @@ namespace ralvenia.AppCode
         /// </summary>
         public string UploadImage(FileUpload fileUpload, string FilePath, String seoId, String seoName, string productID)
         {
-            // Chuẩn hóa tên theo seoName va seoId
+            // Chuẩn hóa tên theo seoId
 
-            String imgFileName = seoName;
-
-            imgFileName = standardImageName(filter(imgFileName));
-
-
-            String imgId = seoId;
-
-            imgId = standardImageName(filter(imgId));
+            String imgId = standardImageName(filter(seoId));
 
             System.Drawing.Image fullimage = System.Drawing.Image.FromStream(fileUpload.PostedFile.InputStream);
 
@@ -214,24 +186,22 @@ namespace ralvenia.AppCode
 
             string filepath = "";
 
-            string imgIdtmp1 = imgId;
-
-            imgIdtmp1 = imgIdtmp1.Length > 70 ? imgIdtmp1.Substring(0, 70) : imgIdtmp1;
+            string shortImgId = imgId.Length > 70 ? imgId.Substring(0, 70) : imgId;
 
             //Phan de lay width va height
-            float TW_width = fullimage.PhysicalDimension.Width;
-            float TW_height = fullimage.PhysicalDimension.Height;
+            float width = fullimage.PhysicalDimension.Width;
+            float height = fullimage.PhysicalDimension.Height;
 
             int normalSize = 150;
 
             float sizemin = 0;
-            if (TW_height < TW_width)
+            if (height < width)
             {
-                sizemin = TW_height;
+                sizemin = height;
             }
             else
             {
-                sizemin = TW_width;
+                sizemin = width;
             }
             
             float factor = 0;
@@ -245,20 +215,20 @@ namespace ralvenia.AppCode
                 factor = normalSize / sizemin;
             }
 
-            float imgWidth = TW_width * factor;
-            float imgHeight = TW_height * factor;
+            float imgWidth = width * factor;
+            float imgHeight = height * factor;
 
-            System.Drawing.Image.GetThumbnailImageAbort dummyAb = new System.Drawing.Image.GetThumbnailImageAbort(() => false);
-            System.Drawing.Image thumbnail1 = fullimage.GetThumbnailImage((int)imgWidth, (int)imgHeight, dummyAb, IntPtr.Zero);
+            System.Drawing.Image.GetThumbnailImageAbort abort = new System.Drawing.Image.GetThumbnailImageAbort(() => false);
+            System.Drawing.Image thumbnailImage = fullimage.GetThumbnailImage((int)imgWidth, (int)imgHeight, abort, IntPtr.Zero);
             
 
-            filepath = FilePath + imgIdtmp1 + fileExtension;
+            filepath = FilePath + shortImgId + fileExtension;
             if (System.IO.File.Exists(filepath))
                 System.IO.File.Delete(filepath);
-            thumbnail1.Save(filepath);
-            thumbnail1.Dispose();
+            thumbnailImage.Save(filepath);
+            thumbnailImage.Dispose();
             fullimage.Dispose();
-            return imgIdtmp1 + fileExtension;
+            return shortImgId + fileExtension;
         }
 
         /// <summary>

@@ -66,9 +66,7 @@ namespace ralvenia.AppCode
                         if (File.Exists(savedFileName)) File.Delete(savedFileName);
                     }
 
-                    string file_extension = Path.GetExtension(file.FileName).ToLower().Trim();
-                    Guid guit_photo = Guid.NewGuid();
-                    string newFileName = productID + "-" + guit_photo.ToString() + file_extension;
+                    string newFileName = productID + "-" + Guid.NewGuid().ToString() + ext;
 
                     //Cut newFileName to fit with varchar length
                     newFileName = (newFileName.Length > 70) ? newFileName.Substring(0, 70) : newFileName;
@@ -79,25 +77,25 @@ namespace ralvenia.AppCode
                     //Img512
                     string fileName512 = context.Request.PhysicalApplicationPath + "images/album/album-" + productID + "/photo/" + newFileName;
 
-                    float aspectRatio512 = img.Width;
-                    float aspectXRatio512 = img.Height;
+                    float width = img.Width;
+                    float height = img.Height;
                     int desiredSize512 = 600;
-                    float ratio512 = (aspectXRatio512 < aspectRatio512) ? aspectXRatio512 : aspectRatio512;
-                    float changeRatio512 = (ratio512 <= desiredSize512) ? 1 : (float)desiredSize512 / ratio512;
-                    float testHrd512 = aspectRatio512 * changeRatio512;
-                    float testVert512 = aspectXRatio512 * changeRatio512;
+                    float shorterSide = (height < width) ? height : width;
+                    float factor512 = (shorterSide <= desiredSize512) ? 1 : desiredSize512 / shorterSide;
+                    float width512 = width * factor512;
+                    float height512 = height * factor512;
 
-                    img.Resize((int)testHrd512, (int)testVert512);
+                    img.Resize((int)width512, (int)height512);
                     File.WriteAllBytes(fileName512, img.ToByteArray());
 
                     //Img106
-                    int desiredSector106 = 106;
-                    float changeRatio106 = (aspectXRatio512 <= desiredSector106) ? 1 : (float)desiredSector106 / aspectXRatio512;
-                    float testHrd106 = aspectRatio512 * changeRatio106;
+                    int height106 = 106;
+                    float factor106 = (height <= height106) ? 1 : height106 / height;
+                    float width106 = width * factor106;
 
                     string fileName106 = context.Request.PhysicalApplicationPath + "images/album/album-" + productID + "/photo/thumbnail/" + newFileName;
 
-                    img.Resize((int)testHrd106, desiredSector106);
+                    img.Resize((int)width106, height106);
                     File.WriteAllBytes(fileName106, img.ToByteArray());
                 }
 
