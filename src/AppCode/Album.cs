@@ -63,7 +63,7 @@ namespace ralvenia.AppCode
             }
             catch (SqlException ex)
             {
-                Console.WriteLine("SQL Error" + ex.Message.ToString());
+                Console.WriteLine("SQL Error" + ex.Message);
                 conn.Close();
             }
 
@@ -84,16 +84,16 @@ namespace ralvenia.AppCode
             string path = Path.Combine(locationpath, folName);
 
             //create folderis 
-            DirectoryInfo alb = Directory.CreateDirectory(path); 
+            Directory.CreateDirectory(path); 
 
             //full path 
-            string videoPath = Path.Combine(path, "photo");
+            string photoPath = Path.Combine(path, "photo");
             //create folderis 
-            DirectoryInfo photo = Directory.CreateDirectory(videoPath);
-            string imagePath = Path.Combine(videoPath, "thumbnail");
+            Directory.CreateDirectory(photoPath);
+            string thumbnailPath = Path.Combine(photoPath, "thumbnail");
 
             //create folderis 
-            DirectoryInfo thumb = Directory.CreateDirectory(imagePath);
+            Directory.CreateDirectory(thumbnailPath);
 
 
         }
