@@ -42,7 +42,7 @@ namespace ralvenia.AppCode
             }
             catch (SqlException SQLexception)
             {
-                Console.WriteLine("SQL Error" + SQLexception.Message.ToString());
+                Console.WriteLine("SQL Error" + SQLexception.Message);
                 return false;
             }
             return true;
@@ -204,16 +204,16 @@ namespace ralvenia.AppCode
             string SQLcmd = "SELECT COUNT(*)FROM ArticleListView WHERE ArticleTypeID = @ArticleTypeID and ProductStatusName = 'enable'";
             SqlCommand cmd = new SqlCommand(SQLcmd,conn);
             cmd.Parameters.AddWithValue("@ArticleTypeID", articleTypeID);
-            object b = cmd.ExecuteScalar();
+            object result = cmd.ExecuteScalar();
             conn.Close();
-            if (b == null ||
-              b.GetType() == typeof(DBNull))
+            if (result == null ||
+              result.GetType() == typeof(DBNull))
             {
                 return null;
             }
             else
             {
-                return (int)b;
+                return (int)result;
             }
         }
 

@@ -68,16 +68,16 @@ namespace ralvenia.AppCode
             string SQLcmd = "SELECT COUNT(*)FROM CommentView where ProductID = @ProductID";
             SqlCommand cmd = new SqlCommand(SQLcmd, conn);
             cmd.Parameters.AddWithValue("@ProductID", productID);
-            object b = cmd.ExecuteScalar();
+            object result = cmd.ExecuteScalar();
             conn.Close();
-            if (b == null ||
-              b.GetType() == typeof(DBNull))
+            if (result == null ||
+              result.GetType() == typeof(DBNull))
             {
                 return null;
             }
             else
             {
-                return (int)b;
+                return (int)result;
             }
         }
 

@@ -38,10 +38,9 @@ namespace ralvenia.AppCode
         internal DataTable GetAllShareLink()
         {
             SqlConnection _connect = _connectData.GetConnect();
-             DataTable _dt = new DataTable();
              string _sql = "select * from ShareLink ";
             SqlCommand _cmd = new SqlCommand(_sql, _connect);
-            _dt = _connectData.GetDataTable(_cmd);
+            DataTable _dt = _connectData.GetDataTable(_cmd);
             return _dt;
         }
 

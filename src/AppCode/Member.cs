@@ -30,8 +30,7 @@ namespace ralvenia.AppCode
                 SqlCommand cmd = new SqlCommand(sql, _connectData.GetConnect());
                 cmd.Parameters.AddWithValue("@username", username);
                 cmd.Parameters.AddWithValue("@Password", password);
-                DataTable dt = new DataTable();
-                dt = _connectData.GetDataTable(cmd);
+                DataTable dt = _connectData.GetDataTable(cmd);
                 if (dt.Rows.Count > 0)
                 {
                     //gan gia tri vao member
@@ -105,9 +104,7 @@ namespace ralvenia.AppCode
                 SqlCommand cmd = new SqlCommand(sql, _connectData.GetConnect());
                 cmd.Parameters.AddWithValue("@roleID", roleID);
                 cmd.Parameters.AddWithValue("@menuListID", menuListID);
-                DataTable dt = new DataTable();
-
-                dt = _connectData.GetDataTable(cmd);
+                DataTable dt = _connectData.GetDataTable(cmd);
                 if (dt.Rows.Count > 0)
                 {
                     result = true;
@@ -138,7 +135,7 @@ namespace ralvenia.AppCode
             }
             catch (SqlException e)
             {
-                Console.WriteLine("SQL Error" + e.Message.ToString());
+                Console.WriteLine("SQL Error" + e.Message);
                 return null;
             }
         }
@@ -261,9 +258,7 @@ namespace ralvenia.AppCode
           
             SqlConnection connect = _connectData.GetConnect();
 
-            string sql = "";
-
-            sql = "update Member " +
+            string sql = "update Member " +
             "set MemberVisible = @memberVisible " +
             " where MemberID = @memberID ";
 
@@ -314,9 +309,7 @@ namespace ralvenia.AppCode
             {
                 SqlConnection connect = _connectData.GetConnect();
 
-                string sql = "";
-
-                sql = "update Member " +
+                string sql = "update Member " +
                 "set RoleID = @roleID " +
                 " where MemberID = @memberID ";
 

@@ -73,11 +73,11 @@ namespace ralvenia.AppCode
             string sql = "SELECT COUNT(*) FROM Notice WHERE  ClassID in (" + AddClassIDParameters(cmd, classID) + ")";
             cmd.CommandText = sql;
             cmd.Connection = _sqlCon;
-            object o = cmd.ExecuteScalar();
+            object result = cmd.ExecuteScalar();
             _sqlCon.Close();
-            if (o == null || o.GetType() == typeof(System.DBNull)) { return null; }
+            if (result == null || result.GetType() == typeof(System.DBNull)) { return null; }
 
-            return (int)o;
+            return (int)result;
         }
         /// <summary>
         /// Lấy tin có phân trang trong tin tức

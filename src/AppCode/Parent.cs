@@ -38,7 +38,7 @@ namespace ralvenia.AppCode
 
             // The count is read through Convert.ToInt16, so a count above 32767 would overflow; a
             // value of 0 means the name is free.
-            int total = Convert.ToInt16(_connectData.GetDataTable(cmdm).Rows[0]["CountRecord"].ToString()); ;
+            int total = Convert.ToInt16(_connectData.GetDataTable(cmdm).Rows[0]["CountRecord"].ToString());
 
             if (total > 0)
             {
@@ -50,14 +50,14 @@ namespace ralvenia.AppCode
 
                 // Every new parent gets the default password of web.config's appSettings
                 // (DefaultPassword), stored only as its SHA-256 hash.
-                string gocPass = _general.ComputeHash(System.Configuration.ConfigurationManager.AppSettings["DefaultPassword"], new SHA256CryptoServiceProvider());
+                string hashPass = _general.ComputeHash(System.Configuration.ConfigurationManager.AppSettings["DefaultPassword"], new SHA256CryptoServiceProvider());
 
                 _cmd = new SqlCommand("sp_ParentInsert", conn);
                 _cmd.CommandType = System.Data.CommandType.StoredProcedure;
                 // Role 4 is the parent role; ParentKidList only lets role 4 in.
                 _cmd.Parameters.Add("@roleID", SqlDbType.NVarChar).Value = 4;
                 _cmd.Parameters.Add("@memberName", SqlDbType.NVarChar).Value = memberName;
-                _cmd.Parameters.Add("@pass", SqlDbType.NVarChar).Value = gocPass;
+                _cmd.Parameters.Add("@pass", SqlDbType.NVarChar).Value = hashPass;
                 _cmd.Parameters.Add("@fullname", SqlDbType.NVarChar).Value = fullname;
                 _cmd.Parameters.Add("@sex", SqlDbType.NVarChar).Value = sex;
                 _cmd.Parameters.Add("@birthday", SqlDbType.NVarChar).Value = birthday;
@@ -262,8 +262,8 @@ namespace ralvenia.AppCode
                 cmd1.Parameters.AddWithValue("@memberID", memberID);
                 if (pass != "")
                 {
-                    string gocPass = _general.ComputeHash(pass, new SHA256CryptoServiceProvider());
-                    cmd1.Parameters.AddWithValue("@pass", gocPass);
+                    string hashPass = _general.ComputeHash(pass, new SHA256CryptoServiceProvider());
+                    cmd1.Parameters.AddWithValue("@pass", hashPass);
                 }
 
                 conn.Open();

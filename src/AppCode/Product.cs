@@ -132,7 +132,7 @@ namespace ralvenia.AppCode
             }
             catch (SqlException ex)
             {
-                Console.WriteLine("SQL Error" + ex.Message.ToString());
+                Console.WriteLine("SQL Error" + ex.Message);
             }
         }
     }

@@ -38,7 +38,7 @@ namespace ralvenia.AppCode
             }
             catch (SqlException ex)
             {
-                System.Console.WriteLine("SQL Error" + ex.Message.ToString());
+                System.Console.WriteLine("SQL Error" + ex.Message);
                 conn.Close();
                 return false;
             }
