@@ -56,48 +56,48 @@ namespace ralvenia.backend
                         // of file-name characters such as '/' or '\'.
                         if (IsAlbumFolderName(id))
                         {
-                            string path2 =  Request.PhysicalApplicationPath + "images/album/album-" + id;
-                            string path23 = Request.PhysicalApplicationPath + "images/album/album-" + id + "/photo";
-                            string path24 = Request.PhysicalApplicationPath + "images/album/album-" + id + "/photo/thumbnail";
+                            string albumPath =  Request.PhysicalApplicationPath + "images/album/album-" + id;
+                            string photoPath = Request.PhysicalApplicationPath + "images/album/album-" + id + "/photo";
+                            string thumbnailPath = Request.PhysicalApplicationPath + "images/album/album-" + id + "/photo/thumbnail";
 
-                            DirectoryInfo di2 = new DirectoryInfo(path2);
-                            DirectoryInfo dis23 = new DirectoryInfo(path23);
-                            DirectoryInfo dis24 = new DirectoryInfo(path24);
+                            DirectoryInfo albumFolder = new DirectoryInfo(albumPath);
+                            DirectoryInfo photoFolder = new DirectoryInfo(photoPath);
+                            DirectoryInfo thumbnailFolder = new DirectoryInfo(thumbnailPath);
 
                             // Folders are emptied deepest first: thumbnail, then photo, then the
                             // album folder.
-                            if (Directory.Exists(path24))
+                            if (Directory.Exists(thumbnailPath))
                             {
-                                FileInfo[] filesThumbnail = dis24.GetFiles();
+                                FileInfo[] filesThumbnail = thumbnailFolder.GetFiles();
                                 foreach (FileInfo file in filesThumbnail)
                                     file.Delete();
                                 // The short pause gives the file system time to release deleted
                                 // files before the folder is removed.
                                 Thread.Sleep(100);
-                                dis24.Delete(true);
+                                thumbnailFolder.Delete(true);
                             }
-                            if (Directory.Exists(path23))
+                            if (Directory.Exists(photoPath))
                             {
-                                FileInfo[] filesPhoto = dis23.GetFiles();
+                                FileInfo[] filesPhoto = photoFolder.GetFiles();
                                 foreach (FileInfo file in filesPhoto)
                                     file.Delete();
                                 Thread.Sleep(100);
                                 // The parent folders are removed only once the thumbnail folder is
                                 // gone.
-                                if (!Directory.Exists(path24))
+                                if (!Directory.Exists(thumbnailPath))
                                 {
-                                    dis23.Delete(true);
+                                    photoFolder.Delete(true);
                                 }
                             }
-                            if (Directory.Exists(path2))
+                            if (Directory.Exists(albumPath))
                             {
-                                FileInfo[] filesAlbum = di2.GetFiles();
+                                FileInfo[] filesAlbum = albumFolder.GetFiles();
                                 foreach (FileInfo file in filesAlbum)
                                     file.Delete();
                                 Thread.Sleep(100);
-                                if (!Directory.Exists(path24))
+                                if (!Directory.Exists(thumbnailPath))
                                 {
-                                    di2.Delete(true);
+                                    albumFolder.Delete(true);
                                 }
                             }
                         }
