@@ -26,7 +26,7 @@ namespace ralvenia.backend
         /// </summary>
         protected int _pageflag;
         protected int _totalPages;
-        protected int _totalWallNumber;
+        protected int _totalHealNumber;
         protected int _totalBars;
         protected int _beginPage;
         protected int _endPage;
@@ -54,8 +54,8 @@ namespace ralvenia.backend
 
                         #region Pagination
 
-                        _totalWallNumber = _kidHeal.TotalHealOfOneKid(_kidID).GetValueOrDefault();
-                        _totalPages = _general.Divide(_totalWallNumber, 15);
+                        _totalHealNumber = _kidHeal.TotalHealOfOneKid(_kidID).GetValueOrDefault();
+                        _totalPages = _general.Divide(_totalHealNumber, 15);
                         _totalBars = _general.Divide(_totalPages, 5);
 
                         if (Request.QueryString["page"] != null)
