@@ -82,11 +82,11 @@ namespace ralvenia.backend
                 if (_fileNameExtend == "jpg" || _fileNameExtend == "gif" || _fileNameExtend == "jpeg" || _fileNameExtend == "png" || _fileNameExtend == "bmp" || _fileNameExtend == "tiff")
                 {
                     string _filePath = Request.PhysicalApplicationPath + "images/article/";
-                    string _temp = txtTitleName.Text;
+                    string _savedFileName = txtTitleName.Text;
                     string _thumbnailFileName = txtTitleName.Text;
                     ThumbnailClass thumbnailClass = new ThumbnailClass();
 
-                    string resultName = thumbnailClass.UploadImage(fulPhoto, _filePath, _temp, _thumbnailFileName, 150, true, true);
+                    string resultName = thumbnailClass.UploadImage(fulPhoto, _filePath, _savedFileName, _thumbnailFileName, 150, true, true);
 
                     return resultName;
                 }
