@@ -80,11 +80,11 @@ public class AlbumCreate : System.Web.UI.Page
             if (img_extension == "jpg" || img_extension == "gif" || img_extension == "jpeg" || img_extension == "png" || img_extension == "bmp" || img_extension == "tiff")
             {
                 string savePath = Request.PhysicalApplicationPath + "images/album/";
-                string FileTitle1 = txtTitleName.Text + "-" + DateTime.Now.Ticks;
+                string fileTitle = txtTitleName.Text + "-" + DateTime.Now.Ticks;
                 string filename = txtTitleName.Text + "-" + DateTime.Now.Ticks;
 
                 ThumbnailClass _thumbnailClass = new ThumbnailClass();
-                string album_Thumbmail = _thumbnailClass.UploadAlbumTopicImage(fulPhoto, savePath, FileTitle1, filename, productID);
+                string album_Thumbmail = _thumbnailClass.UploadAlbumTopicImage(fulPhoto, savePath, fileTitle, filename, productID);
 
                 //==== Return value for database ======
 
