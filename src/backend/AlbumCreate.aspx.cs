@@ -84,11 +84,11 @@ public class AlbumCreate : System.Web.UI.Page
                 string filename = txtTitleName.Text + "-" + DateTime.Now.Ticks;
 
                 ThumbnailClass _thumbnailClass = new ThumbnailClass();
-                string album_Thumbmail = _thumbnailClass.UploadAlbumTopicImage(fulPhoto, savePath, fileTitle, filename, productID);
+                string album_Thumbnail = _thumbnailClass.UploadAlbumTopicImage(fulPhoto, savePath, fileTitle, filename, productID);
 
                 //==== Return value for database ======
 
-                return album_Thumbmail;
+                return album_Thumbnail;
 
             }
             else
