@@ -28,7 +28,7 @@ namespace ralvenia.backend
                 {
                     if (!IsPostBack)
                     {
-                        LoadShoolInformation();
+                        LoadSchoolInformation();
                     }
                 }
                 catch (Exception ex)
@@ -40,7 +40,7 @@ namespace ralvenia.backend
             else { Response.Redirect("../module/Home.aspx"); }
         }
 
-        private void LoadShoolInformation()
+        private void LoadSchoolInformation()
         {
             DataRow row = _school.GetShoolInformation();
             txtSchoolName.Text = row["Name"].ToString();
