@@ -50,7 +50,6 @@ namespace ralvenia.backend
 
                         for (int i = 0; i < this._dttKid.Rows.Count; i++)
                         {
-                            string _kidID = this._dttKid.Rows[i]["KidID"].ToString();
                             if (Request.Form["Kid_" + this._dttKid.Rows[i]["KidID"].ToString()] != null && Request.Form["Kid_" + this._dttKid.Rows[i]["KidID"].ToString()].ToString().ToLower().Equals("on"))
                             {
                                 //danh sach cac kidid duoc chon
