@@ -47,10 +47,9 @@ namespace ralvenia.backend
                     {
                         try
                         {
-                            String productID2 = productID;
                             String visible = Request.QueryString["visible"].ToString();
 
-                            _product.ChangeProductStatus(productID2, visible);
+                            _product.ChangeProductStatus(productID, visible);
                         }
                         catch (Exception ex2)
                         {
