@@ -38,7 +38,7 @@ namespace ralvenia.backend
                             string heightNotice = Request.Form["hidHeightNotice"].ToString();
                             string result = Request.Form["hidResult"].ToString();
 
-                            bool checkCreateHeal = _kidHeal.KidHealCreate(teacherID, _kidID, kidWeight, weightNotice, kidHeight, heightNotice, result);
+                            _kidHeal.KidHealCreate(teacherID, _kidID, kidWeight, weightNotice, kidHeight, heightNotice, result);
                             Response.Redirect("KidHealCreate.aspx?KidID=" + _kidID, false);
                         }
                     }
