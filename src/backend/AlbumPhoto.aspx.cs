@@ -70,7 +70,6 @@ namespace ralvenia.backend
                         bool inAlbumFolder = photoFolder.StartsWith(albumRoot, StringComparison.OrdinalIgnoreCase)
                             && imageNameDelete == Path.GetFileName(imageNameDelete);
 
-                        _imageAlbum.ImageDelete(imageIDDelete);
                         bool checkDelete = _imageAlbum.ImageDelete(imageIDDelete);
 
                         if (checkDelete == true && inAlbumFolder)
