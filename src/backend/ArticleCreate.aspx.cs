@@ -53,7 +53,7 @@ namespace ralvenia.backend
                                                             txtDescription.Text,
                                                             "0", "1",
                                                             Session["username"].ToString(),
-                                                            ddlArticleType.SelectedValue.ToString(), string.Empty,
+                                                            ddlArticleType.SelectedValue, string.Empty,
                                                             ckeContent.Text, fileURL);
                 if (isSuccess)
                 {

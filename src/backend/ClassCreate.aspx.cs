@@ -101,7 +101,7 @@ public class ClassCreate : System.Web.UI.Page
                 lblClassPositionNotice.Text = "";
             }
 
-            bool checkCreate = _class.ClassCreate(ddlClassCategory.SelectedValue.ToString(),txtClassNameCreate.Text,txtClassPositionCreate.Text);
+            bool checkCreate = _class.ClassCreate(ddlClassCategory.SelectedValue,txtClassNameCreate.Text,txtClassPositionCreate.Text);
 
             if (checkCreate)
             {

@@ -174,7 +174,7 @@ namespace ralvenia.backend
                         _kidID,
                         txtKidFirstName.Text.Trim(),
                         txtKidLastName.Text.Trim(),
-                        ddlKidSex.SelectedValue.ToString(),
+                        ddlKidSex.SelectedValue,
                         txtKidBirthday.Text.Trim(),
                         txtMotherName.Text.Trim(),
                         txtFatherName.Text.Trim(),

@@ -70,7 +70,7 @@ namespace ralvenia.backend
                 }
 
                 //Insert
-                int _TeacherID = _teacher.CreateTeacher(txtMemberName.Text.Trim(), txtFullname.Text.Trim(), ddlSex.SelectedValue, txtBirthday.Text.Trim(), txtAddress.Text.Trim(), txtEmail.Text.Trim(), txtPhone.Text.Trim(), ddlTeacherClass.SelectedValue.ToString());
+                int _TeacherID = _teacher.CreateTeacher(txtMemberName.Text.Trim(), txtFullname.Text.Trim(), ddlSex.SelectedValue, txtBirthday.Text.Trim(), txtAddress.Text.Trim(), txtEmail.Text.Trim(), txtPhone.Text.Trim(), ddlTeacherClass.SelectedValue);
                 // A positive value is the new teacher ID, -99 means the login name is taken, and
                 // any other value is a failure.
                 if (_TeacherID > 0)
