@@ -62,11 +62,11 @@ namespace ralvenia.backend
                                 // empty fields. Fewer than five parts throws and is swallowed
                                 // here, leaving the boxes empty.
                                 string[] arr = Server.UrlDecode(Request.Cookies["ParentList_memSearch"].Value).Split('*');
-                                txtFullName.Text = arr[0].ToString();
-                                txtMemberName.Text = arr[1].ToString();
-                                txtEmail.Text = arr[2].ToString();
-                                txtPhone.Text = arr[3].ToString();
-                                txtKid.Text = arr[4].ToString();
+                                txtFullName.Text = arr[0];
+                                txtMemberName.Text = arr[1];
+                                txtEmail.Text = arr[2];
+                                txtPhone.Text = arr[3];
+                                txtKid.Text = arr[4];
                             }
                             catch(Exception ex) { Console.WriteLine(ex.Message);  }
                         }
