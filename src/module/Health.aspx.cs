@@ -116,8 +116,7 @@ namespace ralvenia.module
                         _currentbar = _currentbar + 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
-                    _pageflag = _currentbar - 1;
-                    _pageflag = _pageflag * 5 + 1;
+                    _pageflag = (_currentbar - 1) * 5 + 1;
                 }
 
                 if (Request.QueryString["a"] != null && Request.QueryString["a"] == "-1") //Chuyen ve phan trang truoc
@@ -128,13 +127,11 @@ namespace ralvenia.module
                         _currentbar = _currentbar - 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
-                    _pageflag = _currentbar - 1;
-                    _pageflag = _pageflag * 5 + 1;
+                    _pageflag = (_currentbar - 1) * 5 + 1;
                 }
 
                 _dt = _article.GetArticlePaged(_pageflag, 10, _currentSubArticleID); //Lay 10 bai viet trong trang
-                _beginPage = _currentbar - 1;
-                _beginPage = _beginPage * 5 + 1;
+                _beginPage = (_currentbar - 1) * 5 + 1;
                 _endPage = _currentbar * 5;
                 if (_endPage > _totalPages) _endPage = _totalPages;
                 Session["Common_articleTypeID"] = "2";

@@ -83,7 +83,6 @@ namespace ralvenia.module
 
                 _dt = _article.GetArticleByID(_articleID);
 
-                string _productType = _dt.Rows[0]["ArticleTypeID"].ToString();
                 _dtLink = _article.GetSomeTopArticleByType("6", _dt.Rows[0]["ArticleTypeID"].ToString());
 
 
@@ -137,8 +136,7 @@ namespace ralvenia.module
                         _currentbar = _currentbar + 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
-                    _pageflag = _currentbar - 1;
-                    _pageflag = _pageflag * 5 + 1;
+                    _pageflag = (_currentbar - 1) * 5 + 1;
                 }
 
                 if (Request.QueryString["a"] != null && Request.QueryString["a"] == "-1") //Chuyen ve phan trang truoc
@@ -149,13 +147,11 @@ namespace ralvenia.module
                         _currentbar = _currentbar - 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
-                    _pageflag = _currentbar - 1;
-                    _pageflag = _pageflag * 5 + 1;
+                    _pageflag = (_currentbar - 1) * 5 + 1;
                 }
 
                 _dtComment = _comment.GetCommentPaged(_pageflag, 10, _articleID); //Lay 10 danh gia trong trang
-                _beginPage = _currentbar - 1;
-                _beginPage = _beginPage * 5 + 1;
+                _beginPage = (_currentbar - 1) * 5 + 1;
                 _endPage = _currentbar * 5;
                 if (_endPage > _totalPages) _endPage = _totalPages;
 
