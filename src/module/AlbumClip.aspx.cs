@@ -109,7 +109,7 @@ namespace ralvenia.module
                     _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
                     if (_currentbar < _totalBars)
                     {
-                        _currentbar = (short)(_currentbar + 1);
+                        _currentbar = _currentbar + 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
                     _pageflag = (_currentbar - 1) * 5 + 1;
@@ -120,7 +120,7 @@ namespace ralvenia.module
                     _currentbar = short.Parse(Request.Cookies["CurrentBar"].Value);
                     if (_currentbar > 1)
                     {
-                        _currentbar = (short)(_currentbar - 1);
+                        _currentbar = _currentbar - 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
                     _pageflag = (_currentbar - 1) * 5 + 1;

@@ -33,7 +33,7 @@ namespace ralvenia.module
             Match match;
             if (Request.QueryString["ProductID"] != null)
             {
-                chkStr = (String)Request.QueryString["ProductID"].ToString();
+                chkStr = Request.QueryString["ProductID"];
                 match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (chkStr.Length <= 4 && match.Success)
                 {
@@ -72,7 +72,7 @@ namespace ralvenia.module
                 _totalBars = _general.Divide(_totalPages, 5);
                 if (Request.QueryString["page"] != null)
                 {
-                    chkStr = (String)Request.QueryString["page"].ToString();
+                    chkStr = Request.QueryString["page"];
                     match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                     if (chkStr.Length <= 4 && match.Success)
                     {

@@ -36,7 +36,7 @@ namespace ralvenia.module
             Match match;
             if (Request.QueryString["ArticleID"] != null)
             {
-                chkStr = (String)Request.QueryString["ArticleID"].ToString();
+                chkStr = Request.QueryString["ArticleID"];
                 match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (chkStr.Length <= 4 && match.Success)
                 {
@@ -77,7 +77,7 @@ namespace ralvenia.module
                 _totalBars = _general.Divide(_totalPages, 5);
                 if (Request.QueryString["page"] != null)
                 {
-                    chkStr = (String)Request.QueryString["page"].ToString();
+                    chkStr = Request.QueryString["page"];
                     match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                     if (chkStr.Length <= 4 && match.Success)
                     {

@@ -58,7 +58,7 @@ public class KidHealInfoView : System.Web.UI.Page
                     _kidID = Request.QueryString["KidID"].ToString();
 
                     Match CheckID = Regex.Match(_kidID, @"^[0-9]+$");
-                    if (_kidID.ToString().Length > 6 || !CheckID.Success)
+                    if (_kidID.Length > 6 || !CheckID.Success)
                     {
                         return;
                     }
@@ -189,7 +189,7 @@ public class KidHealInfoView : System.Web.UI.Page
             {
                 _kidID = Request.QueryString["KidID"].ToString();
                 
-                bool check = _kidHeal.KidHealCreate(Session["memberID"].ToString(), _kidID, txtKidWeight.Text.ToString().Trim(), txtWeightNotice.Text.Trim(), txtKidHeight.Text.ToString().Trim(), txtHeightNotice.Text.ToString().Trim(), txtResult.Text.ToString().Trim());
+                bool check = _kidHeal.KidHealCreate(Session["memberID"].ToString(), _kidID, txtKidWeight.Text.Trim(), txtWeightNotice.Text.Trim(), txtKidHeight.Text.Trim(), txtHeightNotice.Text.Trim(), txtResult.Text.Trim());
                 
                 if (!check)
                 {
