@@ -65,8 +65,8 @@ namespace ralvenia.module
                                 if(_parent.CheckParentAvailability(returnObj.MemberID)=="2")
                                 {
                                     DataTable dtt_class = _member.GetClassByParent(returnObj.MemberID);
-                                    string temp = "";
                                     string strClassID = "";
+                                    string strClassIDTemp = "";
                                     int row = 0;
                                     if (dtt_class!=null)
                                     { 
@@ -76,11 +76,11 @@ namespace ralvenia.module
                                     for(int i=0;i<row;i++)
                                     {
                                         if (i == row - 1)
-                                            strClassID = dtt_class.Rows[i]["ClassID"].ToString();
+                                            strClassIDTemp = dtt_class.Rows[i]["ClassID"].ToString();
                                         else
-                                            strClassID = dtt_class.Rows[i]["ClassID"].ToString() + ",";
-                                        temp += strClassID;
-                                        Session["strClassID"] = temp;
+                                            strClassIDTemp = dtt_class.Rows[i]["ClassID"].ToString() + ",";
+                                        strClassID += strClassIDTemp;
+                                        Session["strClassID"] = strClassID;
                                     }
                                 }
                             }
