@@ -173,8 +173,8 @@ namespace ralvenia.module
                     {
                         if (Session["username"].ToString() != "")
                         {
-                            string reparkflag = Request.QueryString["rate"].ToString();
-                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), reparkflag);
+                            string rating = Request.QueryString["rate"].ToString();
+                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), rating);
                         }
                         else
                         {

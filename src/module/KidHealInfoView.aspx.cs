@@ -98,9 +98,9 @@ public class KidHealInfoView : System.Web.UI.Page
                 
                       if (Request.QueryString["pageH"] != null)
                       {
-                        string typ = Request.QueryString["pageH"].ToString();
-                        Match CheckTyp = Regex.Match(typ, @"^[0-9]+$", RegexOptions.IgnoreCase);
-                        if (typ.Length <= 4 && CheckTyp.Success)
+                        string strPage = Request.QueryString["pageH"].ToString();
+                        Match CheckPage = Regex.Match(strPage, @"^[0-9]+$", RegexOptions.IgnoreCase);
+                        if (strPage.Length <= 4 && CheckPage.Success)
                         {
 
                             _pageflagH = Convert.ToInt16(Request.QueryString["pageH"].ToString());

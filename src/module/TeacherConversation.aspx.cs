@@ -47,10 +47,10 @@ public class TeacherConversation : System.Web.UI.Page
                 
                 if (Request.QueryString["page"] != null)
                 {
-                    string typ = Request.QueryString["page"].ToString();
-                    Match CheckTyp = Regex.Match(typ, @"^[0-9]+$", RegexOptions.IgnoreCase);
+                    string strPage = Request.QueryString["page"].ToString();
+                    Match CheckPage = Regex.Match(strPage, @"^[0-9]+$", RegexOptions.IgnoreCase);
 
-                    if (typ.Length <= 4 && CheckTyp.Success)
+                    if (strPage.Length <= 4 && CheckPage.Success)
                     {
                         
                         _pageflag = Convert.ToInt16(Request.QueryString["page"].ToString());

@@ -56,9 +56,9 @@ namespace ralvenia.module
                 #region  sua comment
                 if (Request.Form["txtNewComment"] != "" && Request.Form["hidCommentID"] != null && Request.Form["hidStatus"] == "1" && _comment.checkCommentOwner(Session["username"].ToString(), Request.Form["hidCommentID"]))
                 {
-                    string x = Request.Form["hidCommentID"].ToString();
-                    string y = Request.Form["txtNewComment"].ToString();
-                    _comment.ContentCommentUpdate(x, y);
+                    string commentID = Request.Form["hidCommentID"].ToString();
+                    string commentContent = Request.Form["txtNewComment"].ToString();
+                    _comment.ContentCommentUpdate(commentID, commentContent);
                 }
                 #endregion
 
@@ -85,11 +85,11 @@ namespace ralvenia.module
                 if (Request.QueryString["page"] != null)
                 {
                     
-                    string ag = Request.QueryString["page"].ToString();
-                    Match kt = Regex.Match(ag, @"^[0-9]+$", RegexOptions.IgnoreCase);
-                    if (ag.Length <= 4 && kt.Success)
+                    string strPage = Request.QueryString["page"].ToString();
+                    Match kt = Regex.Match(strPage, @"^[0-9]+$", RegexOptions.IgnoreCase);
+                    if (strPage.Length <= 4 && kt.Success)
                     {
-                        _pageflag = Convert.ToInt16(ag);
+                        _pageflag = Convert.ToInt16(strPage);
                         if (_pageflag > 0 && !(_pageflag > _totalPages))
                         {
                             _currentbar = (_general.Divide(_pageflag, 5));
@@ -153,8 +153,8 @@ namespace ralvenia.module
                     {
                         if (Session["username"].ToString() != "")
                         {
-                            string a = Request.QueryString["rate"].ToString();
-                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), a);
+                            string rating = Request.QueryString["rate"].ToString();
+                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), rating);
                         }
                         else
                         {

@@ -39,11 +39,11 @@ namespace ralvenia.module
 
             if (Request.QueryString["ArticleID"] != null)
             {
-                String InFOI= Request.QueryString["ArticleID"].ToString();
-                Match m2 = Regex.Match(InFOI, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                if (InFOI.Length <= 4 && m2.Success)
+                String strArticleID= Request.QueryString["ArticleID"].ToString();
+                Match m2 = Regex.Match(strArticleID, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                if (strArticleID.Length <= 4 && m2.Success)
                 {
-                    _articleID = InFOI;
+                    _articleID = strArticleID;
                 }
                 else
                 {
