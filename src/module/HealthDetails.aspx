@@ -12,8 +12,8 @@
         <div class="content"><%= d["Content"] %></div>
     </div>
     <div class="rating">
-        Đánh giá: <span style="display:inline-block;width:80px;background:#ddd"><span style="display:block;width:<%= _start %>px;background:orange">&nbsp;</span></span>
-        <span id="average"><%= _start / 16 %></span>/5 -
+        Đánh giá: <span style="display:inline-block;width:80px;background:#ddd"><span style="display:block;width:<%= _starWidth %>px;background:orange">&nbsp;</span></span>
+        <span id="average"><%= _starWidth / 16 %></span>/5 -
         <% for (int i = 1; i <= 5; i++) { %><a href="<%= self %>&amp;Comment=1&amp;rate=<%= i %>"><%= i %>&#9733;</a> <% } %>
     </div>
     <% } %>

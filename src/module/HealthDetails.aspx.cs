@@ -17,7 +17,7 @@ namespace ralvenia.module
         protected Rating _rating = new Rating();
         protected DataTable _dtLink;
         protected DataTable _dtComment;
-        protected double _start = 0;
+        protected double _starWidth = 0;
         protected double rate;
         protected string _articleID;
         protected int _pageflag;
@@ -153,7 +153,7 @@ namespace ralvenia.module
                         }
                     }
                 }
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
                 Session["Common_articleTypeID"] = "2";
             }
             catch (Exception ex)

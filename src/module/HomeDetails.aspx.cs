@@ -17,7 +17,7 @@ namespace ralvenia.module
         protected Comment _comment = new Comment();
 
         protected Rating _rating = new Rating();
-        protected double _start = 0;
+        protected double _starWidth = 0;
 
 
 
@@ -185,7 +185,7 @@ namespace ralvenia.module
 
                 }
 
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
 
                 Session["Common_articleTypeID"] = "1";
             }catch(Exception ex)

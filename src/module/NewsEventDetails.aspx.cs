@@ -23,7 +23,7 @@ namespace ralvenia.module
         protected DataTable _dt;
         protected DataTable _dtLink;
         protected DataTable _dtComment;
-        protected double _start = 0;
+        protected double _starWidth = 0;
         protected double rate;
         protected int _currentbar = 1;
         protected string _articleID;
@@ -175,7 +175,7 @@ namespace ralvenia.module
 
                 }
 
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
 
                 Session["Common_articleTypeID"] = "5";
 

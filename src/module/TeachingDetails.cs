@@ -25,7 +25,7 @@ namespace ralvenia.module
         protected Rating _rating = new Rating();
         protected double rate = 0;
         protected string _articleID;
-        protected double _start = 0;
+        protected double _starWidth = 0;
         protected int _pageflag;
         protected int _totalPages;
         protected int _totalCommentNumber;
@@ -164,7 +164,7 @@ namespace ralvenia.module
                     }
                 }
 
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
                 Session["Common_articleTypeID"] = "4";
             }
             catch (Exception ex)

@@ -32,7 +32,7 @@ namespace ralvenia.module
         protected AppCode.General _general = new AppCode.General();
         protected AppCode.Comment _comment = new AppCode.Comment();
         protected AppCode.Rating _rating = new AppCode.Rating();
-        protected double _start = 0;
+        protected double _starWidth = 0;
         protected int _currentbar=1;
         protected void Page_Load(object sender, System.EventArgs e)
         {
@@ -155,7 +155,7 @@ namespace ralvenia.module
                         }
                     }
                 }
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
                 Session["Common_articleTypeID"] = "3";
             }
             catch (Exception ex)
