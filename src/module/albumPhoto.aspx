@@ -2,7 +2,7 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder2" runat="server">
-    <h3>Album ảnh (<%= _totalArticleNumber %>)</h3>
+    <h3>Album ảnh (<%= _totalAlbumNumber %>)</h3>
     <ul class="album-list">
         <% if (_dt != null) foreach (System.Data.DataRow r in _dt.Rows) { %>
         <li><a href="AlbumPhotoDetails.aspx?ProductID=<%= r["ProductID"] %>"><img src="../images/album/album-<%= r["ProductID"] %>/<%: r["AlbumPhoto"] %>" alt="" width="120" /><br /><%: r["Title"] %></a>

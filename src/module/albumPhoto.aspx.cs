@@ -18,7 +18,7 @@ namespace ralvenia.module
         protected int _currentbar = 1;
         protected int _pageflag;
         protected int _totalPages = 0;
-        protected int _totalArticleNumber = 0;
+        protected int _totalAlbumNumber = 0;
         protected int _totalBars = 0;
         protected int _beginPage = 0;
         protected int _endPage = 0;
@@ -27,8 +27,8 @@ namespace ralvenia.module
         {
             try
             {
-                _totalArticleNumber = Convert.ToInt32(_album.TotalNumberOfAlbum());
-                _totalPages = _general.Divide(_totalArticleNumber, 12);
+                _totalAlbumNumber = Convert.ToInt32(_album.TotalNumberOfAlbum());
+                _totalPages = _general.Divide(_totalAlbumNumber, 12);
                 _totalBars = _general.Divide(_totalPages, 5);
                 if (Request.QueryString["page"] != null)
                 {
