@@ -17,7 +17,7 @@ namespace ralvenia.module
         protected Rating _rating = new Rating();
         protected DataTable _dtLink;
         protected DataTable _dtComment;
-        protected double _start = 0;
+        protected double _starWidth = 0;
         protected double rate;
         protected string _articleID;
         protected int _pageflag;
@@ -36,7 +36,7 @@ namespace ralvenia.module
             Match match;
             if (Request.QueryString["ArticleID"] != null)
             {
-                chkStr = (String)Request.QueryString["ArticleID"].ToString();
+                chkStr = Request.QueryString["ArticleID"];
                 match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                 if (chkStr.Length <= 4 && match.Success)
                 {
@@ -77,7 +77,7 @@ namespace ralvenia.module
                 _totalBars = _general.Divide(_totalPages, 5);
                 if (Request.QueryString["page"] != null)
                 {
-                    chkStr = (String)Request.QueryString["page"].ToString();
+                    chkStr = Request.QueryString["page"];
                     match = Regex.Match(chkStr, @"^[0-9]+$", RegexOptions.IgnoreCase);
                     if (chkStr.Length <= 4 && match.Success)
                     {
@@ -153,7 +153,7 @@ namespace ralvenia.module
                         }
                     }
                 }
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
                 Session["Common_articleTypeID"] = "2";
             }
             catch (Exception ex)

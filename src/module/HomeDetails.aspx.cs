@@ -17,7 +17,7 @@ namespace ralvenia.module
         protected Comment _comment = new Comment();
 
         protected Rating _rating = new Rating();
-        protected double _start = 0;
+        protected double _starWidth = 0;
 
 
 
@@ -83,7 +83,6 @@ namespace ralvenia.module
 
                 _dt = _article.GetArticleByID(_articleID);
 
-                string _productType = _dt.Rows[0]["ArticleTypeID"].ToString();
                 _dtLink = _article.GetSomeTopArticleByType("6", _dt.Rows[0]["ArticleTypeID"].ToString());
 
 
@@ -137,8 +136,7 @@ namespace ralvenia.module
                         _currentbar = _currentbar + 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
-                    _pageflag = _currentbar - 1;
-                    _pageflag = _pageflag * 5 + 1;
+                    _pageflag = (_currentbar - 1) * 5 + 1;
                 }
 
                 if (Request.QueryString["a"] != null && Request.QueryString["a"] == "-1") //Chuyen ve phan trang truoc
@@ -149,13 +147,11 @@ namespace ralvenia.module
                         _currentbar = _currentbar - 1;
                         Response.Cookies["CurrentBar"].Value = _currentbar.ToString();
                     }
-                    _pageflag = _currentbar - 1;
-                    _pageflag = _pageflag * 5 + 1;
+                    _pageflag = (_currentbar - 1) * 5 + 1;
                 }
 
                 _dtComment = _comment.GetCommentPaged(_pageflag, 10, _articleID); //Lay 10 danh gia trong trang
-                _beginPage = _currentbar - 1;
-                _beginPage = _beginPage * 5 + 1;
+                _beginPage = (_currentbar - 1) * 5 + 1;
                 _endPage = _currentbar * 5;
                 if (_endPage > _totalPages) _endPage = _totalPages;
 
@@ -177,8 +173,8 @@ namespace ralvenia.module
                     {
                         if (Session["username"].ToString() != "")
                         {
-                            string reparkflag = Request.QueryString["rate"].ToString();
-                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), reparkflag);
+                            string rating = Request.QueryString["rate"].ToString();
+                            _rating.RatingCreateOrRecreate(_articleID, Session["memberID"].ToString(), rating);
                         }
                         else
                         {
@@ -189,7 +185,7 @@ namespace ralvenia.module
 
                 }
 
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
 
                 Session["Common_articleTypeID"] = "1";
             }catch(Exception ex)

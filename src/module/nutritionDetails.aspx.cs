@@ -32,18 +32,18 @@ namespace ralvenia.module
         protected AppCode.General _general = new AppCode.General();
         protected AppCode.Comment _comment = new AppCode.Comment();
         protected AppCode.Rating _rating = new AppCode.Rating();
-        protected double _start = 0;
+        protected double _starWidth = 0;
         protected int _currentbar=1;
         protected void Page_Load(object sender, System.EventArgs e)
         {
 
             if (Request.QueryString["ArticleID"] != null)
             {
-                String InFOI= Request.QueryString["ArticleID"].ToString();
-                Match m2 = Regex.Match(InFOI, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                if (InFOI.Length <= 4 && m2.Success)
+                String strArticleID= Request.QueryString["ArticleID"].ToString();
+                Match m2 = Regex.Match(strArticleID, @"^[0-9]+$", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                if (strArticleID.Length <= 4 && m2.Success)
                 {
-                    _articleID = InFOI;
+                    _articleID = strArticleID;
                 }
                 else
                 {
@@ -155,7 +155,7 @@ namespace ralvenia.module
                         }
                     }
                 }
-                _start = _rating.AverageMark(_articleID) * 16;
+                _starWidth = _rating.AverageMark(_articleID) * 16;
                 Session["Common_articleTypeID"] = "3";
             }
             catch (Exception ex)
