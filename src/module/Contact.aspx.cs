@@ -43,7 +43,7 @@ namespace ralvenia.module
                 if (!Page.IsPostBack)
                 {
                     CreateCaptcha();
-                    LoadShoolInformation();
+                    LoadSchoolInformation();
                 }
                 Session["Common_articleTypeID"] = "1";
 
@@ -56,7 +56,7 @@ namespace ralvenia.module
             
         }
 
-        private void LoadShoolInformation()
+        private void LoadSchoolInformation()
         {
             DataRow drrDetails = _school.GetSchoolInformation();
             lblShoolName.Text = drrDetails["Name"].ToString();
