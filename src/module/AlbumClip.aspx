@@ -3,7 +3,7 @@
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder2" runat="server">
     <% string self = "AlbumClip.aspx?clipID=" + _productID; bool manage = true; %>
-    <% if (_dt != null && _dt.Rows.Count > 0) { System.Data.DataRow v = _dt.Rows[a]; %>
+    <% if (_dt != null && _dt.Rows.Count > 0) { System.Data.DataRow v = _dt.Rows[_clipIndex]; %>
     <div class="clip">
         <h3><%: v["Title"] %></h3>
         <iframe width="480" height="360" src="https://www.youtube.com/embed/<%: v["VideoURL"] %>" frameborder="0" allowfullscreen></iframe>

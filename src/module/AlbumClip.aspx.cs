@@ -11,7 +11,7 @@ namespace ralvenia.module
         protected VideoClip _videoClip = new VideoClip();
         protected General _general = new General();
         protected Comment _comment = new Comment();
-        protected int a = 0;
+        protected int _clipIndex = 0;
         protected int _currentbar = 1;
         protected string _productID;
         protected DataTable _dt, _dtComment;
@@ -27,8 +27,8 @@ namespace ralvenia.module
 
                 if (Request.QueryString["clipID"] == null && _productID == null)
                 {
-                    a = 0;
-                    _productID = _dt.Rows[a]["ProductID"].ToString();
+                    _clipIndex = 0;
+                    _productID = _dt.Rows[_clipIndex]["ProductID"].ToString();
                 }
 
                 if (Request.QueryString["clipID"] != null)
@@ -39,7 +39,7 @@ namespace ralvenia.module
                     {
                         if (_productID == _dt.Rows[i]["ProductID"].ToString())
                         {
-                            a = i;
+                            _clipIndex = i;
                             break;
                         }
                     }
